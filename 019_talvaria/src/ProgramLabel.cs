@@ -1,0 +1,81 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ZalraRia.Windows;
+
+public class ProgramLabel : ScheduleLabel
+{
+	private FormProgramPreview _preview;
+
+	public ProgramLabel(ProgramScheduleData scheduleData) : base(scheduleData)
+	{
+		if(scheduleData.ClientID == _db.ClientID)
+		{
+			BackColor = Color.LightBlue;
+		}
+		else
+		{
+			BackColor = Color.CornflowerBlue;
+		}
+
+		// A Win32 colour is 0x00BBGGRR, so subtracting 0x303030 darkens each channel by 0x30. Both
+		// colours used here have every channel at or above 0x30, so no channel borrows from the
+		// next.
+		int color = System.Drawing.ColorTranslator.ToWin32(BackColor);
+		color -= 0x303030;
+		
+		_resizer.SelectColor = System.Drawing.ColorTranslator.FromWin32(color);
+	}
+
+	protected override void OnMouseClick(MouseEventArgs e)
+	{
+		if(e.Button == MouseButtons.Right)
+		{
+			// A right-click opens a preview 10 px below and to the right of the cursor; leaving
+			// the bar closes it.
+			_preview = new FormProgramPreview(((ProgramScheduleData)ScheduleData).ProgramID);
+
+			_preview.Top = Cursor.Position.Y + 10;
+			_preview.Left = Cursor.Position.X + 10;
+
+			_preview.Show();
+		}
+
+		base.OnMouseClick (e);
+	}
+
+	protected override void OnMouseLeave(EventArgs e)
+	{
+		if(_preview != null)
+		{
+			_preview.Close();
+		}
+
+		_preview = null;
+
+		base.OnMouseLeave(e);
+	}
+
+	protected override void OnDoubleClick(EventArgs e)
+	{
+		try
+		{
+			FormProgramSchedule formEdit;
+			// Entries from other clients open in Start mode instead of Edit mode.
+			if(ScheduleData.ClientID == _db.ClientID)
+			{
+				formEdit = new FormProgramSchedule(FormEditMode.Edit, ScheduleData.ID);
+			}
+			else
+			{
+				formEdit = new FormProgramSchedule(FormEditMode.Start, ScheduleData.ID);
+			}
+			formEdit.ShowDialog();
+			OnDataUpdate();
+		}
+		catch
+		{
+			ShowMessageBox.ErrorMessage(_lang.GetMessage("ProgramScheduleAlreadyDeletedError"));
+		}
+	}
+}

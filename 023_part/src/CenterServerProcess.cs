@@ -1,0 +1,255 @@
+using ZalraRia.Utility;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+
+public class CenterServerProcess : TcpCommunication, IDisposable
+{
+    private ClientData _clientData;
+    private ClientConstant _clientConstant;
+    private ProjectDatabase _db = ProjectDatabase.Instance;
+
+    public CenterServerProcess(TcpClient client) : base(client)
+    {
+        client.SendTimeout = 30000;
+        client.ReceiveTimeout = 30000;
+    }
+
+    public void Dispose()
+    {
+        base.TcpClient.Close();
+    }
+
+    
+
+    public void Communication()
+    {
+        var log = ProjectCommunicationLog.Instance;
+        log.Info("Communication Start " + base._toName);
+        string str;
+        while (base.connected)
+        {
+            CommandArg commandArg = base.receive_command();
+
+            switch (commandArg.Command)
+            {
+                case "connection":
+                    long num = UTIL.ToLong(commandArg.Param[0]);
+                    lock (this)
+                        this._clientData = this._db.GetClientData(num);
+
+                    if (this._clientData == null)
+                        throw new NullReferenceException();
+
+                    this._clientConstant = new ClientConstant(num);
+                    this._clientConstant.SetAliveFlag();
+
+                    base.send_command(new CommandArg("CONNECTION", new string[1] { "OK" }));
+                    break;
+                case "disconnect":
+                    log.Info("Communication Success " + base._toName);
+                    return;
+                case "get_normal_last_update":
+                    this.send_last_update(this._clientConstant.BroadcastPath, "normal_last_update");
+                    break;
+                case "get_interrupt_last_update":
+                    this.send_last_update(this._clientConstant.InterruptPath, "interrupt_last_update");
+                    break;
+                case "get_contents_file_list":
+                    this.send_contents_file_list(this._clientConstant.BroadcastPath, "send_contents_file_list");
+                    break;
+                case "get_contents_file":
+                    str = combine_path(this._db.ContentsPath, commandArg.Param[0]);
+
+                    try
+                    {
+                        base.send_file(new FileInfo(str), "send_contents_file");
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error("Send Failure " + this._fromName + " >>> " + this._toName + " " + UTIL.QT(Path.GetFileName(str)) + " " + ex.Message);
+                        throw ex;
+                    }
+
+                    log.Info("Send Success " + this._fromName + " >>> " + this._toName + " " + UTIL.QT(Path.GetFileName(str)));
+                    break;
+                case "get_broadcast_file_list":
+                    this.send_broadcast_file_list(this._clientConstant.BroadcastPath, "send_broadcast_file_list");
+                    break;
+                case "get_broadcast_file":
+                    base.send_file(new FileInfo(combine_path(this._clientConstant.BroadcastPath, commandArg.Param[0])), "send_broadcast_file");
+                    break;
+                case "get_interrupt_contents_file_list":
+                    this.send_contents_file_list(this._clientConstant.InterruptPath, "send_interrupt_contents_file_list");
+                    break;
+                case "get_interrupt_broadcast_file_list":
+                    this.send_broadcast_file_list(this._clientConstant.InterruptPath, "send_broadcast_file_list");
+                    break;
+                case "get_interrupt_broadcast_file":
+                    base.send_file(new FileInfo(combine_path(this._clientConstant.InterruptPath, commandArg.Param[0])), "send_interrupt_broadcast_file");
+                    break;
+                case "send_playlog_file":
+                    string receiveFile1 = combine_path(this._clientConstant.PlayLogPath, commandArg.Param[0]);
+                    base.receive_file(receiveFile1, Convert.ToInt64(commandArg.Param[1]));
+                    long viewerId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(receiveFile1)));
+                    lock (this)
+                        this._db.ImportPlayLog(receiveFile1, this._clientData.ID, viewerId);
+
+                    break;
+                case "send_server_communicationlog_file":
+                    string receiveFile2 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(receiveFile2, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_server_communicationlog_file(receiveFile2);
+                    break;
+                case "send_viewer_communicationlog_file":
+                    string receiveFile3 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(receiveFile3, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_viewer_communicationlog_file(receiveFile3);
+                    break;
+                case "send_broadcastlog_file":
+                    string receiveFile4 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(receiveFile4, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_broadcastlog_file(receiveFile4);
+                    break;
+                case "send_operationlog_file":
+                    string receiveFile5 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(receiveFile5, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_operationlog_file(receiveFile5);
+                    break;
+                case "send_sql_file":
+                    string receiveFile6 = combine_path(this._clientConstant.ClientUpdate, commandArg.Param[0]);
+                    base.receive_file(receiveFile6, Convert.ToInt64(commandArg.Param[1]));
+                    break;
+                case "get_viewer_state_list":
+                    this.send_viewer_state_list(this._clientConstant.InterruptPath, "send_viewer_state_list");
+                    break;
+                default:
+                    return;
+            }
+            
+        }
+    }
+
+    private static string combine_path(string baseDir, string name)
+    {
+        string root = Path.GetFullPath(string.IsNullOrEmpty(baseDir) ? "." : baseDir);
+        string full = Path.GetFullPath(Path.Combine(root, name));
+        string prefix = root.EndsWith(Path.DirectorySeparatorChar.ToString()) ? root : root + Path.DirectorySeparatorChar;
+        if (!full.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
+            throw new UnauthorizedAccessException("Invalid file name: " + name);
+        return full;
+    }
+
+    private void send_last_update(string directoryPath, string command)
+    {
+        DirectoryInfo directoryInfo = new DirectoryInfo(directoryPath);
+        FileInfo[] files = directoryInfo.GetFiles("*.lastupdate");
+        string last_update;
+        if (files.Length != 0)
+            last_update = Path.GetFileNameWithoutExtension(files[0].Name);
+        else
+            last_update = "20000101000000";
+        
+        base.send_command(new CommandArg(command, new string[1] { last_update }));
+    }
+
+    private void send_contents_file_list(string directoryPath, string command)
+    {
+        DirectoryInfo directoryInfo = new DirectoryInfo(directoryPath);
+        FileInfo fileInfo1 = new FileInfo(Path.Combine(directoryInfo.FullName, "file.list"));
+        var stringList = new List<string>();
+        using (StreamReader streamReader = fileInfo1.OpenText())
+        {
+            while (!streamReader.EndOfStream)
+                stringList.Add(streamReader.ReadLine());
+        }
+
+        base.send_command(new CommandArg(command, stringList.ToArray()));
+    }
+
+    private void send_broadcast_file_list(string directoryPath, string command)
+    {
+        DirectoryInfo directoryInfo = new DirectoryInfo(directoryPath);
+        FileInfo[] files = directoryInfo.GetFiles("*.sql");
+        string[] strArray = new string[files.Length];
+
+        for (int index = 0; index < files.Length; ++index)
+            strArray[index] = files[index].Name;
+        
+        base.send_command(new CommandArg(command, strArray));
+    }
+
+    private void send_viewer_state_list(string directoryPath, string command)
+    {
+        DirectoryInfo directoryInfo = new DirectoryInfo(directoryPath);
+        FileInfo[] files = directoryInfo.GetFiles("*.viewer");
+        string[] strArray = new string[files.Length];
+
+        for (int index = 0; index < files.Length; ++index)
+            strArray[index] = Path.GetFileNameWithoutExtension(files[index].Name);
+        
+        base.send_command(new CommandArg(command, strArray));
+    }
+
+    private void recv_server_communicationlog_file(string receiveFile)
+    {
+        string path = Path.Combine(this._db.RootPath, "log/communication/server");
+        string dir = Path.Combine(path, this._clientData.Name);
+        Directory.CreateDirectory(dir);
+        File.Copy(receiveFile, Path.Combine(dir, Path.GetFileName(receiveFile)), true);
+        UTIL.FileDelete(receiveFile);
+    }
+
+    private void recv_viewer_communicationlog_file(string receiveFile)
+    {
+        long clientId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(receiveFile)));
+        ViewerData data = null;
+        lock (this)
+            data = this._db.GetViewerData(clientId);
+
+        string path = Path.Combine(this._db.RootPath, "log/communication/viewer");
+        string dir = Path.Combine(path, this._clientData.Name);
+        string str1 = Path.Combine(dir, data.Name);
+        Directory.CreateDirectory(str1);
+
+        string fileName = Path.GetFileName(receiveFile);
+        int index = fileName.IndexOf(".") + 1;
+        string str2 = fileName.Substring(index);
+
+        File.Copy(receiveFile, Path.Combine(str1, str2), true);
+        
+        UTIL.FileDelete(receiveFile);
+    }
+
+    private void recv_broadcastlog_file(string receiveFile)
+    {
+        string path = Path.Combine(this._db.RootPath, "log/communication/viewer");
+        string dir = Path.Combine(path, this._clientData.Name);
+        Directory.CreateDirectory(dir);
+        File.Copy(receiveFile, Path.Combine(dir, Path.GetFileName(receiveFile)), true);
+        UTIL.FileDelete(receiveFile);
+    }
+
+    private void recv_operationlog_file(string receiveFile)
+    {
+        lock (this)
+        {
+            using (StreamReader streamReader = new StreamReader(receiveFile))
+            {
+                string sql;
+                while ((sql = streamReader.ReadLine()) != null)
+                {
+                    if (!(sql.Trim() == ""))
+                    {
+                        this._db.Transaction();
+                        this._db.ExecuteSql(sql);
+                        this._db.Commit();
+                    }
+                }
+            }
+        }
+        UTIL.FileDelete(receiveFile);
+    }
+
+}

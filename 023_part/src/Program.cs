@@ -1,0 +1,21 @@
+using System;
+using ZalraRia.IO;
+using ZalraRia.Utility;
+
+class Program
+{
+    static void Main()
+    {
+        if (UTIL.IsPrevInstance())
+            return;
+
+        ProjectLog obj = ProjectLog.Instance;
+        obj.File = "center_server_" + DateTime.Today.ToString("yyyy-MM-dd") + ".log";
+
+        using (ServerService serverService = new ServerService())
+        {
+            serverService.OnStart();
+            System.Windows.Forms.Application.Run();
+        }
+    }
+}
