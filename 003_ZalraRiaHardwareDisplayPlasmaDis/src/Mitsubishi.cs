@@ -8,6 +8,7 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
     {
         private string _sName;
         protected SerialPort _serialPort;
+        protected ZalraRia.IO.Ports.PortSetting _portSetting;
 
         public Mitsubishi(string sName)
         {

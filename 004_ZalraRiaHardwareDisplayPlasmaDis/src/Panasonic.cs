@@ -13,6 +13,18 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
     {
         private string _sName;
         protected SerialPort _serialPort;
+        protected PortSetting _portSetting;
+
+        protected const string POWER_ON = "PON";
+        protected const string POWER_OFF = "POF";
+        protected const string INPUT_VIDEO2 = "IMS:SL2";
+        protected const string INPUT_VIDEO3 = "IMS:SL3";
+        protected const string INPUT_PC = "IMS:PC1";
+        protected const string DISPLAY_NORMAL = "DAM:NORM";
+        protected const string DISPLAY_ZOOM = "DAM:ZOOM";
+        protected const string DISPLAY_FULL = "DAM:FULL";
+        protected const string DISPLAY_JUST = "DAM:JUST";
+        protected const string DISPLAY_SELF = "DAM:SELF";
         public Panasonic(string sName)
         {
             _sName = sName;

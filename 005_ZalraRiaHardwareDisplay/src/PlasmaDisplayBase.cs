@@ -33,6 +33,19 @@ namespace ZalraRia.Hardware.Display
         VIDEO3 = 4,
         VIDEO4 = 5,
         VIDEO5 = 6,
+        Input_PC = PC,
+        DVI = 7,
+        VIDEO = 8,
+        S_VIDEO = 9,
+        INPUT_4 = 10,
+        PC1 = 11,
+        PC2 = 12,
+        PC3 = 13,
+        Input1 = 14,
+        Input2 = 15,
+        DVD = 16,
+        InputAuto = 17,
+        SlotA = 18,
     }
 
     public class ConvertToInput
@@ -86,6 +99,18 @@ namespace ZalraRia.Hardware.Display
         FULL = 2,
         JUST = 3,
         SELF = 4,
+        Normal = NORMAL,
+        Zoom = ZOOM,
+        Full = FULL,
+        Just = JUST,
+        Self = SELF,
+        FRONT = 5,
+        REAR = 6,
+        FLIP_V = 7,
+        FLIP_H = 8,
+        FLIP_VH = 9,
+        Standard = 10,
+        Wide = 11,
     }
 
     public class ConvertToDisplay

@@ -7,6 +7,11 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase {
     public abstract class Sharp {
         private string _sName;
         protected SerialPort _serialPort;
+        protected PortSetting _portSetting;
+
+        protected const string POWER_ON = "POWR   1";
+        protected const string POWER_OFF = "POWR   0";
+        protected const string INPUT_PC = "INPS   2";
 
         // 電源
         protected abstract string get_power_command(bool bPower);

@@ -1,0 +1,7 @@
+// Namespaces that the programs import without using anything from them; each needs one type to exist.
+namespace ZalraRia.Navi { internal class NamespaceAnchor { } }
+namespace ZalraRia.Data { internal class NamespaceAnchor { } }
+namespace ZalraRia.Windows.Forms.Data { internal class NamespaceAnchor { } }
+namespace ZalraRia.IO.Csv { internal class NamespaceAnchor { } }
+namespace ZalraRia.Hardware.Display.PDS10Q4 { internal class NamespaceAnchor { } }
+namespace zalraria.clFramework.functions.file { internal class NamespaceAnchor { } }
