@@ -477,6 +477,10 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
             // クライアント情報を削除する
             foreach (ClientData clientData in clientGroupData.ClientList)
             {
+                foreach (GroupData groupData in clientData.GroupList)
+                {
+                    delete_group_data(groupData);
+                }
                 delete_client_data(clientData);
             }
 
@@ -2772,6 +2776,7 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
 "SELECT V_NORMAL_TELOP_SCHEDULE.* FROM V_NORMAL_TELOP_SCHEDULE, D_TELOP_SCHEDULE_DAY, L_TELOP_SCHEDULE_VIEWER " + UTIL.CRLF +
 " WHERE V_NORMAL_TELOP_SCHEDULE.telop_schedule_id = D_TELOP_SCHEDULE_DAY.telop_schedule_id " + UTIL.CRLF +
 "  AND  V_NORMAL_TELOP_SCHEDULE.telop_schedule_id = L_TELOP_SCHEDULE_VIEWER.telop_schedule_id " + UTIL.CRLF +
+"  AND  D_TELOP_SCHEDULE_DAY.schedule_date = " + UTIL.DBQT(date.ToString("yyyy/MM/dd")) + UTIL.CRLF +
 "  AND  to_char(V_NORMAL_TELOP_SCHEDULE.start_time, 'HH24:MI:SS') = " + UTIL.DBQT(scheduleData.StartTime.ToString("HH:mm:ss")) + UTIL.CRLF +
 "  AND  V_NORMAL_TELOP_SCHEDULE.telop_schedule_id != " + UTIL.ToString(scheduleData.ID) + UTIL.CRLF +
 "  AND  L_TELOP_SCHEDULE_VIEWER.viewer_id = " + UTIL.ToString(viewerData.ID);
@@ -2808,7 +2813,7 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
 "  AND  D_TELOP_SCHEDULE_DAY.schedule_date <= " + UTIL.DBQT(date.AddDays(1).ToString("yyyy/MM/dd")) + UTIL.CRLF +
 "  AND  L_TELOP_SCHEDULE_VIEWER.viewer_id = " + UTIL.ToString(viewerData.ID) + UTIL.CRLF +
 "  AND  V_NORMAL_TELOP_SCHEDULE.telop_schedule_id != " + UTIL.ToString(scheduleData.ID) + UTIL.CRLF +
-" ORDER BY V_NORMAL_TELOP_SCHEDULE.start_time, V_NORMAL_TELOP_SCHEDULE.end_time";
+" ORDER BY D_TELOP_SCHEDULE_DAY.schedule_date, V_NORMAL_TELOP_SCHEDULE.start_time, V_NORMAL_TELOP_SCHEDULE.end_time";
 
                     reader = OpenCursor(sql);
                     List<ScheduleDateTime> scheduleTimeList = new List<ScheduleDateTime>();

@@ -59,7 +59,15 @@ namespace ZalraRia.Database
             TCommand cmd = new TCommand();
             cmd.Connection = _dbConnection;
             cmd.CommandText = sSql;
-            return (TDataReader)(object)cmd.ExecuteReader();
+            // 行をすべて読み込んでから返すので、読み出し中でも同じ接続で次のコマンドを実行できる
+            DataSet dataSet = new DataSet();
+            dataSet.EnforceConstraints = false;
+            DataTable table = dataSet.Tables.Add();
+            using (IDataReader reader = cmd.ExecuteReader())
+            {
+                table.Load(reader);
+            }
+            return (TDataReader)(object)table.CreateDataReader();
 
         }
 
