@@ -311,7 +311,7 @@ public class ConfigData : IniAccess {
     {
         get
         {
-            return base.GetString("", "TODO", "");
+            return ModelName;
         }
     }
 

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ZalraRia;
 using ZalraRia.Utility;
 using ZalraRia.Windows;
+using ZALDEFEN.PellaZa;
 
 /// <summary>
 /// 起動処理を行う。

@@ -45,7 +45,7 @@ namespace ZalraRia.IO
                 try
                 {
                     Directory.CreateDirectory(DirPath);
-                    using (StreamWriter sw = new StreamWriter(Path.Combine(DirPath, File), true, Encoding.UTF8))
+                    using (StreamWriter sw = new StreamWriter(Path.Combine(DirPath, File), true, new UTF8Encoding(false)))
                     {
                         sw.WriteLine(sText);
                     }

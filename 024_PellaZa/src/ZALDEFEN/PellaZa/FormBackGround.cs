@@ -243,7 +243,7 @@ namespace ZALDEFEN.PellaZa
                 string log = "CONTENT END   " + data.ContentKey + " " + data.Name + " " + ZalraRia.Utility.UTIL.ToSepText(" ", filenames);
                 _log.Info(log);
 
-                if (data.ContentKey != "SCHEDULE")
+                if (data.ContentKey != "SCHEDULE" && this._startLog != "")
                 {
                     PlayContentLog plog = PlayContentLog.Instance;
                     plog.WriteLine(this._startLog);

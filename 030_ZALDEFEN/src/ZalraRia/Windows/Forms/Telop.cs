@@ -242,7 +242,9 @@ namespace ZalraRia.Windows.Forms
 
             #region 点滅のオン/オフ
 
-            // The timer toggles visibility every 1000 ms while blinking is on.
+            // The timer toggles visibility every 1000 ms while blinking is on; a telop stopped in its
+            // hidden phase is shown again.
+            pctTelop.Visible = true;
             timer.Enabled = _blink;
 
             #endregion 点滅のオン/オフ
