@@ -122,8 +122,9 @@ public class ProgramSchedulePlayData : SchedulePlayData
 
         List<ContentData> cList = ContentList;
 
-        // No contents gives an empty playlist rather than looping forever.
-        if(cList.Count <= 0)
+        // No contents, or contents that all last 0 seconds, give an empty playlist rather than
+        // looping forever.
+        if(cList.Count <= 0 || cList.All(c => c.PlayTime <= 0))
             return list;
 
         DateTime currentTime = StartTime;
