@@ -1,3 +1,4 @@
+using talvaria;
 partial class FormMaintenance {
 	/// <summary>
 	/// 必要なデザイナ変数です。

@@ -1,4 +1,5 @@
 using System;
+using talvaria;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalraRia.Windows;

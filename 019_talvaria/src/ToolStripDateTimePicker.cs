@@ -13,6 +13,11 @@ public class ToolStripDateTimePicker : ToolStripControlHost
         dtp.ValueChanged += new EventHandler(dtp_ValueChanged);
     }
 
+    public new DateTimePicker Control
+    {
+        get { return (DateTimePicker)base.Control; }
+    }
+
     private DateTimePicker dtp
     {
         get

@@ -37,9 +37,15 @@ public class FormLogin : FormBase
             ShowMessageBox.ErrorMessage(_lang.GetMessage("LoginError"));
             return;
         }
+        UserData = _db.GetUser(txtUserName.Text);
         // Callers must test for Yes, not OK. Setting DialogResult closes the modal dialog.
         this.DialogResult = DialogResult.Yes;
     }
+
+    /// <summary>
+    /// The user who logged in.
+    /// </summary>
+    public UserData UserData { get; private set; }
 
     private void btnClose_Click(object sender, EventArgs e)
     {

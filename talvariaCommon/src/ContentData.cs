@@ -5,7 +5,7 @@ using ZalraRia.Utility;
 /// <summary>
 /// コンテンツデータクラス（D_CONTENT の1行）
 /// </summary>
-public class ContentData : ICloneable
+public class ContentData : ICloneable, IComparable<ContentData>
 {
     public long ID;
     public long ProgramID;
@@ -56,6 +56,12 @@ public class ContentData : ICloneable
             return UTIL.ToCommaText(_programName, Content.ConvertToContentKind(ContentKindID, Data),
                 Data[0], Data[1], Data[2], Data[3], Data[4]);
         }
+    }
+
+    /// <summary>並び順（Order）で比べる</summary>
+    public int CompareTo(ContentData other)
+    {
+        return Order.CompareTo(other.Order);
     }
 
     public object Clone()

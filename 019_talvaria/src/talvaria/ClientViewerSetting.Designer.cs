@@ -32,7 +32,7 @@ namespace talvaria
 			this.splitContainer = new System.Windows.Forms.SplitContainer();
 			this.groupBoxViewerList = new System.Windows.Forms.GroupBox();
 			this.btnClientGroupAdd = new System.Windows.Forms.Button();
-			this.treeView = new talvaria.ClientTreeView();
+			this.treeView = new ClientTreeView();
 			this.groupBoxClient = new System.Windows.Forms.GroupBox();
 			this.txtClientID = new System.Windows.Forms.TextBox();
 			this.lblClientName = new System.Windows.Forms.Label();

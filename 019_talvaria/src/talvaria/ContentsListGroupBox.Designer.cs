@@ -25,7 +25,7 @@ namespace talvaria
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ContentsListGroupBox));
             this.btnContentAdd = new System.Windows.Forms.Button();
-            this.grid = new talvaria.ContentsGrid();
+            this.grid = new ContentsGrid();
             this.btnContentEdit = new System.Windows.Forms.Button();
             this.btnContentDelete = new System.Windows.Forms.Button();
             this.btnContentListUp = new System.Windows.Forms.Button();
@@ -67,9 +67,9 @@ namespace talvaria
             this.grid.ToolTipText = "";
             this.grid.DragEnter += new System.Windows.Forms.DragEventHandler(this.grid_DragEnter);
             this.grid.DragDrop += new System.Windows.Forms.DragEventHandler(this.grid_DragDrop);
-            this.grid.SelectCell += new talvaria.GridBase.SelectCellEventHandler(this.grid_SelectCell);
+            this.grid.SelectCell += new GridBase.SelectCellEventHandler(this.grid_SelectCell);
             this.grid.DoubleClick += new System.EventHandler(this.grid_DoubleClick);
-            this.grid.CellButtonClick += new talvaria.GridBase.CellButtonClickEventHandler(this.grid_CellButtonClick);
+            this.grid.CellButtonClick += new GridBase.CellButtonClickEventHandler(this.grid_CellButtonClick);
             // 
             // btnContentEdit
             // 

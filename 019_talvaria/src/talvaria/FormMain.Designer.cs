@@ -31,7 +31,7 @@ namespace talvaria
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMain));
             this.splitContainer = new System.Windows.Forms.SplitContainer();
-            this.treeView = new talvaria.ClientTreeView();
+            this.treeView = new ClientTreeView();
             this.toolStripSchedule = new System.Windows.Forms.ToolStrip();
             this.toolStripButtonNextWeek = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonPrevWeek = new System.Windows.Forms.ToolStripButton();
@@ -82,10 +82,10 @@ namespace talvaria
             this.treeView.HideSelection = false;
             this.treeView.Name = "treeView";
             this.treeView.ShowNodeToolTips = true;
-            this.treeView.ViewerSelect += new talvaria.ClientTreeView.ViewerSelectEventHandler(this.treeView_ViewerSelect);
-            this.treeView.GroupSelect += new talvaria.ClientTreeView.GroupSelectEventHandler(this.treeView_GroupSelect);
-            this.treeView.ClientGroupSelect += new talvaria.ClientTreeView.ClientGroupSelectEventHandler(this.treeView_ClientGroupSelect);
-            this.treeView.ClientSelect += new talvaria.ClientTreeView.ClientSelectEventHandler(this.treeView_ClientSelect);
+            this.treeView.ViewerSelect += new ClientTreeView.ViewerSelectEventHandler(this.treeView_ViewerSelect);
+            this.treeView.GroupSelect += new ClientTreeView.GroupSelectEventHandler(this.treeView_GroupSelect);
+            this.treeView.ClientGroupSelect += new ClientTreeView.ClientGroupSelectEventHandler(this.treeView_ClientGroupSelect);
+            this.treeView.ClientSelect += new ClientTreeView.ClientSelectEventHandler(this.treeView_ClientSelect);
             this.treeView.TreeUpdate += new System.EventHandler(this.treeView_TreeUpdate);
             // 
             // toolStripSchedule

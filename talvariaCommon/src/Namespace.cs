@@ -1,0 +1,1 @@
+namespace talvariaCommon { internal class NamespaceAnchor { } }
