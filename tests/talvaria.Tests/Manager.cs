@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -56,6 +57,31 @@ public class Manager : IDisposable
         form.Show();
         Application.DoEvents();
         return form;
+    }
+
+    /// <summary>
+    /// Runs an action and answers every message box it shows with the given button; gives the
+    /// texts of the message boxes.
+    /// </summary>
+    public static List<string> Answering(DialogResult answer, Action action)
+    {
+        List<string> texts = new List<string>();
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (!form.GetType().FullName.Contains("MessageBox")) continue;
+                texts.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                form.DialogResult = answer;
+                form.Close();
+                break;
+            }
+        };
+        timer.Start();
+        try { action(); }
+        finally { timer.Stop(); timer.Dispose(); }
+        return texts;
     }
 
     /// <summary>A grid click at the middle of a cell.</summary>

@@ -55,6 +55,7 @@ namespace talvaria
 			this.treeView.SetClientList () ;
 			this.treeView.ExpandAll () ;
 			//コントロールを非表示にする
+			this.groupBoxClientGroup.Visible = false ;
 			this.groupBoxClient.Visible = false ;
 			this.groupBoxGroup.Visible = false ;
 			this.groupBoxViewer.Visible = false ;
@@ -80,6 +81,7 @@ namespace talvaria
 		{
 			if ( node == null )
 			{
+				this.groupBoxClientGroup.Visible = false ;
 				this.groupBoxClient.Visible = false ;
 				this.groupBoxGroup.Visible = false ;
 				this.groupBoxViewer.Visible = false ;

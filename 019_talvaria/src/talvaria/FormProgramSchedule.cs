@@ -157,7 +157,7 @@ namespace talvaria
             bool success = _db.DeleteProgramScheduleData(_programData);
             if (!success)
             {
-                ShowMessageBox.ErrorMessage(_lang.GetMessage("ProgramScheduleUpdateError"));
+                ShowMessageBox.ErrorMessage(_lang.GetMessage("ProgramScheduleDeleteError"));
                 return;
             }
 

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+public class ManagerTests
+{
+    [Fact]
+    public void LoginRefusesAWrongPasswordAndAcceptsTheSeededUser()
+    {
+        using (new Manager())
+        using (FormLogin form = Manager.Show(new FormLogin()))
+        {
+            Manager.Field<TextBox>(form, "txtUserName").Text = "admin";
+            Manager.Field<TextBox>(form, "txtPassword").Text = "wrong";
+            List<string> messages = Manager.Answering(DialogResult.OK, () => Manager.Click(form, "btnLogin_Click"));
+            Assert.Single(messages);
+            Assert.NotEqual(DialogResult.Yes, form.DialogResult);
+
+            Manager.Field<TextBox>(form, "txtPassword").Text = "admin";
+            Manager.Click(form, "btnLogin_Click");
+            Assert.Equal(DialogResult.Yes, form.DialogResult);
+            Assert.Equal("admin", form.UserData.Name);
+            Assert.Equal("ログイン", form.Text);
+        }
+    }
+
+    [Fact]
+    public void MainWindowShowsTheFirstViewersWeekAndMovesTheWeek()
+    {
+        using (Manager manager = new Manager())
+        {
+            ViewerData viewer = manager.AddViewer();
+            using (talvaria.FormMain form = Manager.Show(new talvaria.FormMain()))
+            {
+                ClientTreeView tree = Manager.Field<ClientTreeView>(form, "treeView");
+                talvaria.ScheduleGrid grid = Manager.Field<talvaria.ScheduleGrid>(form, "grid");
+                Assert.Equal("CENTER GROUP", tree.Nodes[0].Text);
+                Assert.Equal(viewer.ID, grid.ViewerData.ID);
+                Assert.Equal(DateTime.Today, grid.ScheduleDate);
+                // The tree beside the week grid, both inside the window.
+                System.Drawing.Rectangle treeBounds = form.RectangleToClient(tree.RectangleToScreen(tree.ClientRectangle));
+                System.Drawing.Rectangle gridBounds = form.RectangleToClient(grid.RectangleToScreen(grid.ClientRectangle));
+                Assert.True(treeBounds.Width > 100 && gridBounds.Width > 300 && gridBounds.Left >= treeBounds.Right);
+                Assert.True(gridBounds.Bottom <= form.ClientSize.Height && treeBounds.Top > 0);
+
+                Manager.Click(form, "toolStripButtonPrevWeek_Click");
+                Assert.Equal(DateTime.Today.AddDays(7), grid.ScheduleDate);
+                Manager.Click(form, "toolStripButtonNextWeek_Click");
+                Manager.Click(form, "toolStripButtonNextWeek_Click");
+                Assert.Equal(DateTime.Today.AddDays(-7), grid.ScheduleDate);
+                Manager.Click(form, "toolStripButtonToday_Click");
+                Assert.Equal(DateTime.Today, grid.ScheduleDate);
+            }
+        }
+    }
+
+    [Fact]
+    public void TheProgramListAddsRenamesAndDeletesAProgramWithItsContents()
+    {
+        using (Manager manager = new Manager())
+        using (FormProgramList form = Manager.Show(new FormProgramList(FormListMode.View)))
+        {
+            int updates = 0;
+            form.ProgramUpdate += (sender, e) => updates++;
+            ContentData content = new ContentData { ContentKindID = ContentKind.Web, Order = 1, PlayTime = 30 };
+            content.Data = new[] { "http://127.0.0.1/", "1", "", "", "" };
+            Manager.Field<TextBox>(form, "txtName").Text = "Morning";
+            Manager.Field<talvaria.ContentsListGroupBox>(form, "contentsListGroupBox").ContentsList = new List<ContentData> { content };
+            Manager.Click(form, "btnAdd_Click");
+
+            ProgramData program = manager.Db.GetProgramList(true).Single();
+            Assert.Equal("Morning", program.Name);
+            Assert.Equal("http://127.0.0.1/", program.ContentList.Single().Data[0]);
+
+            ProgramsGrid grid = Manager.Field<ProgramsGrid>(form, "grid");
+            grid.SelectionRow = 1;
+            Manager.Field<TextBox>(form, "txtName").Text = "Evening";
+            Manager.Click(form, "btnUpdate_Click");
+            Assert.Equal("Evening", manager.Db.GetProgramData(program.ID).Name);
+
+            grid.SelectionRow = 1;
+            Manager.Answering(DialogResult.Yes, () => Manager.Click(form, "btnDelete_Click"));
+            Assert.Empty(manager.Db.GetProgramList(true));
+            Assert.Equal(3, updates);
+
+            form.Close();
+            Assert.False(form.IsDisposed);
+            Assert.False(form.Visible);
+        }
+    }
+
+    [Fact]
+    public void BroadcastWritesEveryViewersLists()
+    {
+        using (Manager manager = new Manager())
+        {
+            ViewerData viewer = manager.AddViewer();
+            using (talvaria.FormMain form = Manager.Show(new talvaria.FormMain()))
+            {
+                List<string> messages = Manager.Answering(DialogResult.OK, () => Manager.Click(form, "toolStripButtonBroadcast_Click"));
+                Assert.Single(messages);
+            }
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(manager.Db.GetViewerRootPath(viewer.IPAddress), "schedule", "schedule.list")));
+            Assert.Equal(1L, manager.Database.Scalar("SELECT COUNT(*) FROM D_BROADCAST_LOG"));
+        }
+    }
+}
