@@ -111,7 +111,9 @@ public class CenterServer
         try
         {
             ProjectDatabase db = ProjectDatabase.Instance;
-
+            // The connections' threads share this one database connection, and lock it too.
+            lock (db)
+            {
             List<ViewerData> viewer_list = db.GetViewerList(db.ClientID);
 
             foreach (ViewerData viewer in viewer_list)
@@ -157,6 +159,7 @@ public class CenterServer
 
                 string local_file = Path.Combine(localDir1, Path.GetFileName(file));
                 File.Copy(file, local_file, overwrite: true);
+            }
             }
         }
         catch

@@ -36,7 +36,7 @@ public class CenterServerProcess : TcpCommunication, IDisposable
             {
                 case "connection":
                     long num = UTIL.ToLong(commandArg.Param[0]);
-                    lock (this)
+                    lock (this._db)
                         this._clientData = this._db.GetClientData(num);
 
                     if (this._clientData == null)
@@ -93,7 +93,7 @@ public class CenterServerProcess : TcpCommunication, IDisposable
                     string receiveFile1 = combine_path(this._clientConstant.PlayLogPath, commandArg.Param[0]);
                     base.receive_file(receiveFile1, Convert.ToInt64(commandArg.Param[1]));
                     long viewerId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(receiveFile1)));
-                    lock (this)
+                    lock (this._db)
                         this._db.ImportPlayLog(receiveFile1, this._clientData.ID, viewerId);
 
                     break;
@@ -205,7 +205,7 @@ public class CenterServerProcess : TcpCommunication, IDisposable
     {
         long clientId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(receiveFile)));
         ViewerData data = null;
-        lock (this)
+        lock (this._db)
             data = this._db.GetViewerData(clientId);
 
         string path = Path.Combine(this._db.RootPath, "log/communication/viewer");
@@ -233,7 +233,7 @@ public class CenterServerProcess : TcpCommunication, IDisposable
 
     private void recv_operationlog_file(string receiveFile)
     {
-        lock (this)
+        lock (this._db)
         {
             using (StreamReader streamReader = new StreamReader(receiveFile))
             {
