@@ -41,13 +41,20 @@ public class Manager : IDisposable
 
     public static T Field<T>(object form, string name)
     {
-        return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        for (Type type = form.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (field != null) return (T)field.GetValue(form);
+        }
+        throw new MissingFieldException(name);
     }
 
     /// <summary>Raises a control's handler as a click would.</summary>
     public static void Click(object form, string handler)
     {
-        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+        Type type = form.GetType();
+        while (type.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) type = type.BaseType;
+        type.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Invoke(form, new object[] { form, EventArgs.Empty });
         Application.DoEvents();
     }
 
