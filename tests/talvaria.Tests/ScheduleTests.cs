@@ -75,6 +75,46 @@ public class ScheduleTests : IDisposable
         Assert.Empty(_manager.Db.GetProgramScheduleList(DateTime.Today.AddDays(2), _viewer));
     }
 
+    private static void Mouse(Control control, string method, int x)
+    {
+        object args = method == "OnMouseEnter" ? (object)EventArgs.Empty : new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0);
+        typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new[] { args });
+    }
+
+    [Fact]
+    public void DraggingABarsMiddleOrEdgeChangesItsTimes()
+    {
+        DateTime day = DateTime.Today.AddDays(1);
+        ProgramScheduleData schedule = new ProgramScheduleData { ProgramID = _program.ID, StartDate = day, EndDate = day };
+        schedule.StartTime = day.AddHours(2);
+        schedule.EndTime = day.AddHours(4);
+        schedule.Monday = schedule.Tuesday = schedule.Wednesday = schedule.Thursday = schedule.Friday = schedule.Saturday = schedule.Sunday = true;
+        schedule.SetPriority(false, false, false, false);
+        schedule.ViewerList = new List<ViewerData> { _viewer };
+        _manager.Db.InsertProgramScheduleData(schedule);
+        talvaria.ScheduleGrid grid = new talvaria.ScheduleGrid { Size = new System.Drawing.Size(1600, 900) };
+        grid.SetScheduleData(DateTime.Today, _viewer);
+
+        // The middle of the bar dragged one hour (60 pixels) to the right.
+        ProgramLabel label = grid.Controls.OfType<ProgramLabel>().Single();
+        Mouse(label, "OnMouseEnter", 0);
+        Mouse(label, "OnMouseDown", 50);
+        Mouse(label, "OnMouseMove", 110);
+        Mouse(label, "OnMouseUp", 50);
+        ProgramScheduleData moved = _manager.Db.GetProgramScheduleData(schedule.ID);
+        Assert.Equal(new[] { 3, 5 }, new[] { moved.StartTime.Hour, moved.EndTime.Hour });
+
+        // The right edge dragged one hour further.
+        label = grid.Controls.OfType<ProgramLabel>().Single();
+        Mouse(label, "OnMouseEnter", 0);
+        int right = label.Width;
+        Mouse(label, "OnMouseDown", right - 1);
+        Mouse(label, "OnMouseMove", right + 60);
+        Mouse(label, "OnMouseUp", right + 60);
+        moved = _manager.Db.GetProgramScheduleData(schedule.ID);
+        Assert.Equal(new[] { 3, 6 }, new[] { moved.StartTime.Hour, moved.EndTime.Hour });
+    }
+
     [Fact]
     public void ABookingShorterThanTheMinimumCannotBeAdded()
     {
