@@ -92,6 +92,33 @@ public class ManagerTests
     }
 
     [Fact]
+    public void AProgramDroppedOnTheWeekIsBookedAtThatDayAndHour()
+    {
+        using (Manager manager = new Manager())
+        {
+            ViewerData viewer = manager.AddViewer();
+            ProgramData program = new ProgramData { Name = "Morning", ContentList = new List<ContentData>() };
+            manager.Db.InsertProgramData(program);
+            using (talvaria.FormMain form = Manager.Show(new talvaria.FormMain()))
+            {
+                talvaria.ScheduleGrid grid = Manager.Field<talvaria.ScheduleGrid>(form, "grid");
+                SplitContainer split = Manager.Field<SplitContainer>(form, "splitContainer");
+                grid.HScrollBar.Value = 0;
+                // The drop point (screen coordinates, as FormMain reads them) over day 2 at 05:00-06:00.
+                int x = 60 + 5 * 60 + 10;
+                int y = 18 + 160 + 20;
+                int screenX = x + form.Left + split.Left + split.Panel2.Left + grid.Left + SystemInformation.Border3DSize.Width;
+                int screenY = y + form.Top + split.Top + grid.Top + SystemInformation.CaptionHeight + SystemInformation.Border3DSize.Height;
+                DragEventArgs drop = new DragEventArgs(new DataObject(program), 0, screenX, screenY, DragDropEffects.All, DragDropEffects.All);
+                typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { drop });
+            }
+            ProgramScheduleData booked = manager.Db.GetProgramScheduleList(DateTime.Today.AddDays(1), viewer).Single();
+            Assert.Equal(program.ID, booked.ProgramID);
+            Assert.Equal(new[] { 5, 6 }, new[] { booked.StartTime.Hour, booked.EndTime.Hour });
+        }
+    }
+
+    [Fact]
     public void BroadcastWritesEveryViewersLists()
     {
         using (Manager manager = new Manager())
