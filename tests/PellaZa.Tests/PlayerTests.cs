@@ -127,6 +127,8 @@ public class PlayerTests : IDisposable
     {
         string playLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "playlog", "content", DateTime.Today.ToString("yyyy-MM-dd") + ".log");
         if (File.Exists(playLog)) File.Delete(playLog);
+        // An older day's play log is moved to the server once an item ends.
+        File.WriteAllText(Path.Combine(Path.GetDirectoryName(playLog), "2026-01-01.log"), "old");
         File.WriteAllText(Path.Combine(_server, "contents", "up_0001.png"), "picture");
         WriteLists(new[]
         {
@@ -144,5 +146,7 @@ public class PlayerTests : IDisposable
         Assert.Equal(new[] { "START", "Morning", "WEB", "http://127.0.0.1/" }, start.Skip(1).ToArray());
         Assert.Equal(new[] { "END  ", "Morning", "WEB", "http://127.0.0.1/" }, end.Skip(1).ToArray());
         Assert.True(DateTime.Parse(end[0]) >= DateTime.Parse(start[0]));
+        Assert.True(File.Exists(Path.Combine(_server, "viewer", "127.0.0.1", "playlog", "2026-01-01.log")));
+        Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(playLog), "2026-01-01.log")));
     }
 }
