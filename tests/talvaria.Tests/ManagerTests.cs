@@ -119,6 +119,62 @@ public class ManagerTests
     }
 
     [Fact]
+    public void TheTelopListAddsAndDeletesATelopAndHandsOneBackWhenChosen()
+    {
+        using (Manager manager = new Manager())
+        {
+            using (FormTelopList form = Manager.Show(new FormTelopList(FormListMode.View)))
+            {
+                Manager.Field<TextBox>(form, "txtName").Text = "News";
+                Manager.Field<TextBox>(Manager.Field<TelopGroupBox>(form, "telopGroupBox"), "txtText").Text = "Hello";
+                Manager.Click(form, "btnAdd_Click");
+                Assert.Equal("Hello", manager.Db.GetTelopList(true).Single().Text);
+            }
+            using (FormTelopList form = Manager.Show(new FormTelopList(FormListMode.Revertible)))
+            {
+                Manager.Field<TelopsGrid>(form, "grid").SelectionRow = 1;
+                Manager.Click(form, "btnSelect_Click");
+                Assert.Equal(FormResult.Choice, form.FormResult);
+                Assert.Equal("News", form.TelopData.Name);
+            }
+            using (FormTelopList form = Manager.Show(new FormTelopList(FormListMode.View)))
+            {
+                Manager.Field<TelopsGrid>(form, "grid").SelectionRow = 1;
+                Manager.Answering(DialogResult.Yes, () => Manager.Click(form, "btnDelete_Click"));
+                Assert.Empty(manager.Db.GetTelopList(true));
+            }
+        }
+    }
+
+    [Fact]
+    public void UserMaintenanceAddsRenamesAndDeletesAUser()
+    {
+        using (Manager manager = new Manager())
+        using (FormMaintenance form = Manager.Show(new FormMaintenance()))
+        {
+            UserSetting setting = Manager.Field<UserSetting>(form, "userSetting");
+            Manager.Field<TabControl>(form, "tabControl").SelectedIndex = 1;
+            Application.DoEvents();
+            Manager.Field<TextBox>(setting, "txtName").Text = "operator";
+            Manager.Field<TextBox>(setting, "txtPassword").Text = "secret";
+            Manager.Click(setting, "btnAdd_Click");
+            Assert.True(manager.Db.Authentication("operator", "secret"));
+
+            Manager.Field<UsersGrid>(setting, "grid").SelectionRow = 2;
+            Manager.Field<TextBox>(setting, "txtName").Text = "admin";
+            Assert.Single(Manager.Answering(DialogResult.OK, () => Manager.Click(setting, "btnUpdate_Click")));
+            Manager.Field<UsersGrid>(setting, "grid").SelectionRow = 2;
+            Manager.Field<TextBox>(setting, "txtName").Text = "night";
+            Manager.Click(setting, "btnUpdate_Click");
+            Assert.True(manager.Db.Authentication("night", "secret"));
+
+            Manager.Field<UsersGrid>(setting, "grid").SelectionRow = 2;
+            Manager.Answering(DialogResult.Yes, () => Manager.Click(setting, "btnDelete_Click"));
+            Assert.False(manager.Db.Authentication("night", "secret"));
+        }
+    }
+
+    [Fact]
     public void BroadcastWritesEveryViewersLists()
     {
         using (Manager manager = new Manager())
