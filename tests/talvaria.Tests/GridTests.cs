@@ -103,6 +103,15 @@ public class GridTests
             Assert.Equal(2, grid.Rows.RowAtPoint(label.Top + 1));
             Assert.InRange(label.Width, 118, 122);
 
+            // A right-click shows the program's preview, with its contents.
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(label, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            FormProgramPreview preview = Manager.Field<FormProgramPreview>(label, "_preview");
+            Application.DoEvents();
+            Assert.True(preview.Visible);
+            Assert.Equal("http://a/", Manager.Field<ContentsGrid>(preview, "grid").DataList.Single().Data[0]);
+            preview.Dispose();
+
             int left = label.Left;
             grid.HScrollBar.Value = 1;
             Assert.Equal(2, grid.Columns.FirstVisibleScrollableColumn);
