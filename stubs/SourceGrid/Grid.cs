@@ -19,7 +19,6 @@ namespace SourceGrid
     public enum AutoSizeMode { None, Default }
 
     /// <summary>A cell position (a class, so that a missing designer resource gives null).</summary>
-    [Serializable]
     public class Position
     {
         public Position(int row, int column)
@@ -96,14 +95,6 @@ namespace SourceGrid
 
     public class ScrollPositionChangedEventArgs : EventArgs
     {
-        public ScrollPositionChangedEventArgs(int oldValue, int newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public int OldValue { get; private set; }
-        public int NewValue { get; private set; }
     }
 
     public delegate void ColumnInfoEventHandler(object sender, ColumnInfoEventArgs e);
@@ -261,8 +252,8 @@ namespace SourceGrid
             BackColor = SystemColors.AppWorkspace;
             _hScrollBar.SmallChange = _hScrollBar.LargeChange = 1;
             _vScrollBar.SmallChange = _vScrollBar.LargeChange = 1;
-            _hScrollBar.ValueChanged += (sender, e) => { Invalidate(); OnHScrollPositionChanged(new ScrollPositionChangedEventArgs(0, _hScrollBar.Value)); };
-            _vScrollBar.ValueChanged += (sender, e) => { Invalidate(); OnVScrollPositionChanged(new ScrollPositionChangedEventArgs(0, _vScrollBar.Value)); };
+            _hScrollBar.ValueChanged += (sender, e) => { Invalidate(); OnHScrollPositionChanged(new ScrollPositionChangedEventArgs()); };
+            _vScrollBar.ValueChanged += (sender, e) => { Invalidate(); OnVScrollPositionChanged(new ScrollPositionChangedEventArgs()); };
             Controls.Add(_hScrollBar);
             Controls.Add(_vScrollBar);
             LayoutChanged();
@@ -468,13 +459,6 @@ namespace SourceGrid
             _selection.Select(row.Value, column.Value);
             Cell cell = _cells[row.Value][column.Value] as Cell;
             if (cell != null) cell.OnClick(this);
-        }
-
-        protected override void OnMouseWheel(MouseEventArgs e)
-        {
-            base.OnMouseWheel(e);
-            if (!_vScrollBar.Visible) return;
-            _vScrollBar.Value = Math.Max(0, Math.Min(_vScrollBar.Maximum, _vScrollBar.Value - Math.Sign(e.Delta)));
         }
     }
 }

@@ -58,12 +58,18 @@ static void ini_free(IniFile *ini)
     free(ini->lines);
 }
 
+/* A trimmed copy of a line in buf. */
+static char *copy_trimmed(char *buf, size_t size, const char *line)
+{
+    strncpy(buf, line, size - 1);
+    buf[size - 1] = '\0';
+    return trim(buf);
+}
+
 /* The section's name when the line is a section header, otherwise NULL (buf receives it). */
 static const char *section_of(const char *line, char *buf, size_t size)
 {
-    char *s, *close;
-    strncpy(buf, line, size - 1); buf[size - 1] = '\0';
-    s = trim(buf);
+    char *s = copy_trimmed(buf, size, line), *close;
     if (*s != '[' || !(close = strchr(s, ']'))) return NULL;
     *close = '\0';
     return trim(s + 1);
@@ -72,9 +78,7 @@ static const char *section_of(const char *line, char *buf, size_t size)
 /* The key of a "key=value" line (buf receives it) with *value pointing into buf, otherwise NULL. */
 static const char *key_of(const char *line, char *buf, size_t size, char **value)
 {
-    char *s, *eq;
-    strncpy(buf, line, size - 1); buf[size - 1] = '\0';
-    s = trim(buf);
+    char *s = copy_trimmed(buf, size, line), *eq;
     if (*s == ';' || *s == '[' || !(eq = strchr(s, '='))) return NULL;
     *eq = '\0';
     *value = trim(eq + 1);
@@ -164,7 +168,7 @@ unsigned int WritePrivateProfileString(const char *section, const char *key, con
         }
     } else if (value) {
         /* A new key goes after the section's last non-blank line. */
-        while (end > start + 1 && *trim(strcpy(buf, ini.lines[end - 1])) == '\0') end--;
+        while (end > start + 1 && *copy_trimmed(buf, sizeof buf, ini.lines[end - 1]) == '\0') end--;
         ini.lines = realloc(ini.lines, sizeof(char *) * (ini.count + 1));
         memmove(&ini.lines[end + 1], &ini.lines[end], sizeof(char *) * (ini.count - end));
         snprintf(buf, sizeof buf, "%s=%s", key, value);
