@@ -128,6 +128,7 @@ public class PlayerTests : IDisposable
         string playLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "playlog", "content", DateTime.Today.ToString("yyyy-MM-dd") + ".log");
         if (File.Exists(playLog)) File.Delete(playLog);
         // An older day's play log is moved to the server once an item ends.
+        Directory.CreateDirectory(Path.GetDirectoryName(playLog));
         File.WriteAllText(Path.Combine(Path.GetDirectoryName(playLog), "2026-01-01.log"), "old");
         File.WriteAllText(Path.Combine(_server, "contents", "up_0001.png"), "picture");
         WriteLists(new[]
