@@ -14,15 +14,7 @@ public class FormLogViewer : FormBase
 
     private void FormLogViewer_Load(object sender, EventArgs e)
     {
-        dtpStartDate.Value = DateTime.Today.AddDays(-7);
-        dtpEndDate.Value = DateTime.Today;
-        cmbClient.Items.Clear();
-        cmbClient.Items.Add(new ComboItem<long>(0, _lang.GetMessage("All")));
-        foreach (ClientData clientData in _db.GetClientList())
-        {
-            cmbClient.Items.Add(new ComboItem<long>(clientData.ID, clientData.Name));
-        }
-        cmbClient.SelectedIndex = 0;
+        PlayLogBase.set_conditions(dtpStartDate, dtpEndDate, cmbClient);
     }
 
     /// <summary>

@@ -27,15 +27,23 @@ public class PlayLogBase : UserControl
     private void PlayLogBase_Load(object sender, EventArgs e)
     {
         if (!_db.IsConnect) return;
-        dtpStartDate.Value = DateTime.Today.AddDays(-7);
-        dtpEndDate.Value = DateTime.Today;
-        cmbClient.Items.Clear();
-        cmbClient.Items.Add(new ComboItem<long>(0, _lang.GetMessage("All")));
-        foreach (ClientData clientData in _db.GetClientList())
+        set_conditions(dtpStartDate, dtpEndDate, cmbClient);
+    }
+
+    /// <summary>
+    /// 期間を直近1週間にし、クライアントの一覧（0 = すべて）を作る
+    /// </summary>
+    internal static void set_conditions(DateTimePicker startDate, DateTimePicker endDate, ComboBox client)
+    {
+        startDate.Value = DateTime.Today.AddDays(-7);
+        endDate.Value = DateTime.Today;
+        client.Items.Clear();
+        client.Items.Add(new ComboItem<long>(0, ProjectLanguage.Instance.GetMessage("All")));
+        foreach (ClientData clientData in ProjectDatabase.Instance.GetClientList())
         {
-            cmbClient.Items.Add(new ComboItem<long>(clientData.ID, clientData.Name));
+            client.Items.Add(new ComboItem<long>(clientData.ID, clientData.Name));
         }
-        cmbClient.SelectedIndex = 0;
+        client.SelectedIndex = 0;
     }
 
     /// <summary>
