@@ -18,19 +18,6 @@ public class BroadcastTests : IDisposable
         _database.Dispose();
     }
 
-    private static T Schedule<T>(T schedule, ViewerData viewer, DateTime day) where T : ScheduleData
-    {
-        schedule.StartDate = day;
-        schedule.EndDate = day;
-        schedule.StartTime = day.AddHours(9);
-        schedule.EndTime = day.AddHours(9).AddMinutes(1);
-        schedule.Sunday = schedule.Monday = schedule.Tuesday = schedule.Wednesday = true;
-        schedule.Thursday = schedule.Friday = schedule.Saturday = true;
-        schedule.SetPriority(false, false, false, false);
-        schedule.ViewerList = new List<ViewerData> { viewer };
-        return schedule;
-    }
-
     [Fact]
     public void AViewerGetsListsThePlayerReadsAndIsToldByUdp()
     {
@@ -45,10 +32,10 @@ public class BroadcastTests : IDisposable
         }
         Assert.True(_db.InsertProgramData(program));
         DateTime day = DateTime.Today.AddDays(1);
-        Assert.True(_db.InsertProgramScheduleData(Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day)));
+        Assert.True(_db.InsertProgramScheduleData(TestDatabase.Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day.AddHours(9), day.AddHours(9).AddMinutes(1))));
         TelopData telop = new TelopData { Name = "News", Text = "Hello", FontName = "Sans", FontSize = 24, BackColor = Color.Black, FontColor = Color.White, ScrollSpeed = 5 };
         Assert.True(_db.InsertTelopData(telop));
-        TelopScheduleData telopSchedule = Schedule(new TelopScheduleData { TelopID = telop.ID, Alignment = 2 }, viewer, day);
+        TelopScheduleData telopSchedule = TestDatabase.Schedule(new TelopScheduleData { TelopID = telop.ID, Alignment = 2 }, viewer, day.AddHours(9), day.AddHours(9).AddMinutes(1));
         Assert.True(_db.InsertTelopScheduleData(telopSchedule));
 
         UDPReceive receive = new UDPReceive(Broadcast.PlayerPort);

@@ -45,19 +45,6 @@ public class DatabaseTests : IDisposable
         return program;
     }
 
-    private static T Schedule<T>(T schedule, ViewerData viewer, DateTime day, int startHour, int endHour) where T : ScheduleData
-    {
-        schedule.StartDate = day;
-        schedule.EndDate = day;
-        schedule.StartTime = day.AddHours(startHour);
-        schedule.EndTime = day.AddHours(endHour);
-        schedule.Sunday = schedule.Monday = schedule.Tuesday = schedule.Wednesday = true;
-        schedule.Thursday = schedule.Friday = schedule.Saturday = true;
-        schedule.SetPriority(false, false, false, false);
-        schedule.ViewerList = new List<ViewerData> { viewer };
-        return schedule;
-    }
-
     [Fact]
     public void ProgramsWithContentsAndTelopsAreInsertedReadUpdatedAndDeleted()
     {
@@ -98,22 +85,22 @@ public class DatabaseTests : IDisposable
         ViewerData viewer = AddViewer();
         ProgramData program = AddProgram("Morning");
         DateTime day = DateTime.Today.AddDays(3);
-        ProgramScheduleData schedule = Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day, 9, 10);
+        ProgramScheduleData schedule = TestDatabase.Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day.AddHours(9), day.AddHours(10));
         Assert.True(_db.IsUpdateProgramScheduleData(schedule));
         Assert.True(_db.InsertProgramScheduleData(schedule));
         Assert.Equal(new[] { schedule.ID }, _db.GetProgramScheduleList(day, viewer).Select(s => s.ID).ToArray());
         Assert.Empty(_db.GetProgramScheduleList(day.AddDays(1), viewer));
-        Assert.False(_db.IsUpdateProgramScheduleData(Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day, 9, 11)));
-        Assert.True(_db.IsUpdateProgramScheduleData(Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day.AddDays(1), 9, 10)));
+        Assert.False(_db.IsUpdateProgramScheduleData(TestDatabase.Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day.AddHours(9), day.AddHours(11))));
+        Assert.True(_db.IsUpdateProgramScheduleData(TestDatabase.Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, day.AddDays(1).AddHours(9), day.AddDays(1).AddHours(10))));
 
         TelopData telop = new TelopData { Name = "News", Text = "Hello", FontName = "Sans", FontSize = 24, ScrollSpeed = 5 };
         Assert.True(_db.InsertTelopData(telop));
-        TelopScheduleData telopSchedule = Schedule(new TelopScheduleData { TelopID = telop.ID }, viewer, day, 9, 10);
+        TelopScheduleData telopSchedule = TestDatabase.Schedule(new TelopScheduleData { TelopID = telop.ID }, viewer, day.AddHours(9), day.AddHours(10));
         Assert.True(_db.IsUpdateTelopScheduleData(telopSchedule));
         Assert.True(_db.InsertTelopScheduleData(telopSchedule));
         Assert.Equal(new[] { telopSchedule.ID }, _db.GetTelopScheduleList(day, viewer).Select(s => s.ID).ToArray());
-        Assert.False(_db.IsUpdateTelopScheduleData(Schedule(new TelopScheduleData { TelopID = telop.ID }, viewer, day, 9, 11)));
-        Assert.True(_db.IsUpdateTelopScheduleData(Schedule(new TelopScheduleData { TelopID = telop.ID }, viewer, day.AddDays(1), 9, 10)));
+        Assert.False(_db.IsUpdateTelopScheduleData(TestDatabase.Schedule(new TelopScheduleData { TelopID = telop.ID }, viewer, day.AddHours(9), day.AddHours(11))));
+        Assert.True(_db.IsUpdateTelopScheduleData(TestDatabase.Schedule(new TelopScheduleData { TelopID = telop.ID }, viewer, day.AddDays(1).AddHours(9), day.AddDays(1).AddHours(10))));
 
         Assert.True(_db.DeleteProgramScheduleData(schedule));
         Assert.Empty(_db.GetProgramScheduleList(day, viewer));
@@ -136,7 +123,7 @@ public class DatabaseTests : IDisposable
         Assert.Equal("Market", _db.GetClientData(client.ID).Name);
         Assert.Equal("Exit", _db.GetViewerData(viewer.ID).Name);
 
-        ProgramScheduleData schedule = Schedule(new ProgramScheduleData { ProgramID = AddProgram("Morning").ID }, viewer, DateTime.Today, 9, 10);
+        ProgramScheduleData schedule = TestDatabase.Schedule(new ProgramScheduleData { ProgramID = AddProgram("Morning").ID }, viewer, DateTime.Today.AddHours(9), DateTime.Today.AddHours(10));
         Assert.True(_db.InsertProgramScheduleData(schedule));
         Assert.True(_db.DeleteClientGroupData(_db.GetClientGroupList().Single(g => g.ID == clientGroup.ID)));
         Assert.DoesNotContain(_db.GetClientGroupList(), g => g.ID == clientGroup.ID);
@@ -198,7 +185,7 @@ public class DatabaseTests : IDisposable
     {
         ViewerData viewer = AddViewer();
         ProgramData program = AddProgram("Morning");
-        ProgramScheduleData schedule = Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, DateTime.Today, 9, 10);
+        ProgramScheduleData schedule = TestDatabase.Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, DateTime.Today.AddHours(9), DateTime.Today.AddHours(10));
         schedule.EndDate = DateTime.Today.AddDays(2);
         Assert.True(_db.InsertProgramScheduleData(schedule));
         _db.ExportBroadcastFiles();

@@ -69,4 +69,18 @@ public class TestDatabase : IDisposable
         Execute(Server + ";Database=postgres", "DROP DATABASE IF EXISTS " + Name + " WITH (FORCE)");
         try { Directory.Delete(RootPath, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
     }
+
+    /// <summary>A schedule on every weekday, from start to end of start's day, for one viewer.</summary>
+    public static T Schedule<T>(T schedule, ViewerData viewer, DateTime start, DateTime end) where T : ScheduleData
+    {
+        schedule.StartDate = start.Date;
+        schedule.EndDate = start.Date;
+        schedule.StartTime = start;
+        schedule.EndTime = end;
+        schedule.Sunday = schedule.Monday = schedule.Tuesday = schedule.Wednesday = true;
+        schedule.Thursday = schedule.Friday = schedule.Saturday = true;
+        schedule.SetPriority(false, false, false, false);
+        schedule.ViewerList = new System.Collections.Generic.List<ViewerData> { viewer };
+        return schedule;
+    }
 }
