@@ -42,16 +42,8 @@ public class Broadcast
             DateTime startDate = DateTime.Today.AddDays(-1);
             DateTime endDate = DateTime.Today.AddDays(BroadcastDays);
 
-            List<PlayData> programList = new List<PlayData>();
-            foreach (ProgramSchedulePlayData scheduleData in _db.GetProgramSchedulePlayList(startDate, endDate, viewerData))
-            {
-                programList.AddRange(scheduleData.PlayList);
-            }
-            List<PlayData> telopList = new List<PlayData>();
-            foreach (TelopSchedulePlayData scheduleData in _db.GetTelopSchedulePlayList(startDate, endDate, viewerData))
-            {
-                telopList.AddRange(scheduleData.PlayList);
-            }
+            List<PlayData> programList = play_list(_db.GetProgramSchedulePlayList(startDate, endDate, viewerData));
+            List<PlayData> telopList = play_list(_db.GetTelopSchedulePlayList(startDate, endDate, viewerData));
 
             string scheduleDirectory = new ViewerConstant(viewerData).SchedulePath;
             write_list(Path.Combine(scheduleDirectory, "schedule.list"), programList);
@@ -68,6 +60,37 @@ public class Broadcast
             try { _db.SetBroadcastLog(viewerData.ID, false); }
             catch (Exception dbEx) { log.Error(dbEx.Message); }
         }
+    }
+
+    /// <summary>
+    /// スケジュールの再生リストを集める。優先度の値が小さいスケジュールの時間帯（StartTime～EndTime）と重なる部分は除く
+    /// </summary>
+    private List<PlayData> play_list(IEnumerable<SchedulePlayData> scheduleList)
+    {
+        List<PlayData> playList = new List<PlayData>();
+        foreach (SchedulePlayData scheduleData in scheduleList)
+        {
+            List<PlayData> items = scheduleData.PlayList;
+            foreach (SchedulePlayData higher in scheduleList)
+            {
+                if (higher.Priority >= scheduleData.Priority) continue;
+                List<PlayData> rest = new List<PlayData>();
+                foreach (PlayData item in items)
+                {
+                    if (item.EndDateTime <= higher.StartTime || higher.EndTime <= item.StartDateTime)
+                    {
+                        rest.Add(item);
+                        continue;
+                    }
+                    // 重なる前の部分は上位の開始で終わり、残りは上位の終了から再開する
+                    if (item.StartDateTime < higher.StartTime) rest.Add(new PlayData(item.StartDateTime, higher.StartTime, item.ListString));
+                    if (higher.EndTime < item.EndDateTime) rest.Add(new PlayData(higher.EndTime, item.EndDateTime, item.ListString));
+                }
+                items = rest;
+            }
+            playList.AddRange(items);
+        }
+        return playList;
     }
 
     /// <summary>
