@@ -72,6 +72,7 @@ public class PlayLogBase : UserControl
     protected ComboBox cmbClient;
     protected ComboBox cmbViewer;
     protected TextBox txtName;
+    protected Label lblName;
     protected Label lblClient;
     protected Label lblViewer;
     protected Label lblDate;
@@ -85,6 +86,7 @@ public class PlayLogBase : UserControl
         this.cmbClient = new System.Windows.Forms.ComboBox();
         this.cmbViewer = new System.Windows.Forms.ComboBox();
         this.txtName = new System.Windows.Forms.TextBox();
+        this.lblName = new System.Windows.Forms.Label();
         this.lblClient = new System.Windows.Forms.Label();
         this.lblViewer = new System.Windows.Forms.Label();
         this.lblDate = new System.Windows.Forms.Label();
@@ -118,8 +120,12 @@ public class PlayLogBase : UserControl
         this.cmbViewer.Size = new System.Drawing.Size(200, 20);
         this.cmbViewer.TabIndex = 2;
         // 
-        // txtName
+        // lblName, txtName
         // 
+        this.lblName.Location = new System.Drawing.Point(8, 67);
+        this.lblName.Name = "lblName";
+        this.lblName.Size = new System.Drawing.Size(88, 19);
+        this.lblName.Text = "名前";
         this.txtName.Location = new System.Drawing.Point(104, 64);
         this.txtName.Name = "txtName";
         this.txtName.Size = new System.Drawing.Size(200, 19);
@@ -161,6 +167,7 @@ public class PlayLogBase : UserControl
         this.Controls.Add(this.cmbClient);
         this.Controls.Add(this.cmbViewer);
         this.Controls.Add(this.txtName);
+        this.Controls.Add(this.lblName);
         this.Controls.Add(this.lblClient);
         this.Controls.Add(this.lblViewer);
         this.Controls.Add(this.lblDate);
