@@ -425,7 +425,7 @@ namespace SourceGrid
                     string text = cell.Value.ToString();
                     Size size = TextRenderer.MeasureText(g, text, font);
                     Rectangle textRect = new Rectangle(align(Rectangle.Inflate(rect, -2, 0), size, view.TextAlignment), size);
-                    TextRenderer.DrawText(g, text, font, Rectangle.Intersect(textRect, rect), view.ForeColor, TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(g, text, font, Rectangle.Intersect(textRect, rect), view.ForeColor, TextFormatFlags.NoPadding | TextFormatFlags.SingleLine);
                 }
             }
             if (selected && !(view != null && view.IsHeader))
