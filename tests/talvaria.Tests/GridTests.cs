@@ -119,4 +119,31 @@ public class GridTests
             Assert.Equal(2, grid.Columns.ColumnAtPoint(label.Left + 1) - 1);
         }
     }
+
+    [Fact]
+    public void TelopBarsRightClickPreviewHoldsOneLineOfItsText()
+    {
+        using (Manager manager = new Manager())
+        {
+            ViewerData viewer = manager.AddViewer();
+            TelopData telop = new TelopData { Name = "News", Text = "Welcome", FontName = "DejaVu Sans", FontSize = 24, BackColor = System.Drawing.Color.Navy, FontColor = System.Drawing.Color.White, ScrollSpeed = 5 };
+            manager.Db.InsertTelopData(telop);
+            manager.Db.InsertTelopScheduleData(TestDatabase.Schedule(new TelopScheduleData { TelopID = telop.ID }, viewer, DateTime.Today.AddDays(1).AddHours(2), DateTime.Today.AddDays(1).AddHours(4)));
+
+            talvaria.ScheduleGrid grid = new talvaria.ScheduleGrid { Size = new System.Drawing.Size(800, 600) };
+            grid.SetScheduleData(DateTime.Today, viewer);
+            TelopLabel label = grid.Controls.OfType<TelopLabel>().Single();
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(label, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            talvaria.FormTelopPreview preview = Manager.Field<talvaria.FormTelopPreview>(label, "_preview");
+            Application.DoEvents();
+            Label text = Manager.Field<Label>(preview, "lblTelop");
+            Assert.Equal("Welcome", text.Text);
+            using (System.Drawing.Graphics graphics = text.CreateGraphics())
+            {
+                Assert.True(text.ClientSize.Height >= (int)graphics.MeasureString(text.Text, text.Font).Height);
+            }
+            preview.Dispose();
+        }
+    }
 }

@@ -33,11 +33,11 @@ namespace talvaria
 			// テロップ位置調整
             Graphics mesGraphics = lblTelop.CreateGraphics();
             // The form has no border, and the label fills it. Setting the form height to the
-            // measured text height makes the banner exactly one line of text tall in the chosen
-            // font.
+            // measured text height plus the label's own border makes the inside of the banner
+            // exactly one line of text tall in the chosen font.
             SizeF aSizeF = mesGraphics.MeasureString(lblTelop.Text, lblTelop.Font);
 
-			this.Height = (int)aSizeF.Height;
+			this.Height = (int)aSizeF.Height + lblTelop.Height - lblTelop.ClientSize.Height;
 		}
 	}
 }
