@@ -88,13 +88,7 @@ public class GridTests
             ViewerData viewer = manager.AddViewer();
             ProgramData program = new ProgramData { Name = "Morning", ContentList = new List<ContentData> { Content(1, "http://a/") } };
             manager.Db.InsertProgramData(program);
-            ProgramScheduleData schedule = new ProgramScheduleData { ProgramID = program.ID, StartDate = DateTime.Today.AddDays(1), EndDate = DateTime.Today.AddDays(1) };
-            schedule.StartTime = DateTime.Today.AddHours(2);
-            schedule.EndTime = DateTime.Today.AddHours(4);
-            schedule.Sunday = schedule.Monday = schedule.Tuesday = schedule.Wednesday = schedule.Thursday = schedule.Friday = schedule.Saturday = true;
-            schedule.SetPriority(false, false, false, false);
-            schedule.ViewerList = new List<ViewerData> { viewer };
-            manager.Db.InsertProgramScheduleData(schedule);
+            manager.Db.InsertProgramScheduleData(TestDatabase.Schedule(new ProgramScheduleData { ProgramID = program.ID }, viewer, DateTime.Today.AddDays(1).AddHours(2), DateTime.Today.AddDays(1).AddHours(4)));
 
             talvaria.ScheduleGrid grid = new talvaria.ScheduleGrid { Size = new System.Drawing.Size(800, 600) };
             grid.SetScheduleData(DateTime.Today, viewer);

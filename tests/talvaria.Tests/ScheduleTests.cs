@@ -85,12 +85,7 @@ public class ScheduleTests : IDisposable
     public void DraggingABarsMiddleOrEdgeChangesItsTimes()
     {
         DateTime day = DateTime.Today.AddDays(1);
-        ProgramScheduleData schedule = new ProgramScheduleData { ProgramID = _program.ID, StartDate = day, EndDate = day };
-        schedule.StartTime = day.AddHours(2);
-        schedule.EndTime = day.AddHours(4);
-        schedule.Monday = schedule.Tuesday = schedule.Wednesday = schedule.Thursday = schedule.Friday = schedule.Saturday = schedule.Sunday = true;
-        schedule.SetPriority(false, false, false, false);
-        schedule.ViewerList = new List<ViewerData> { _viewer };
+        ProgramScheduleData schedule = TestDatabase.Schedule(new ProgramScheduleData { ProgramID = _program.ID }, _viewer, day.AddHours(2), day.AddHours(4));
         _manager.Db.InsertProgramScheduleData(schedule);
         talvaria.ScheduleGrid grid = new talvaria.ScheduleGrid { Size = new System.Drawing.Size(1600, 900) };
         grid.SetScheduleData(DateTime.Today, _viewer);
@@ -130,12 +125,7 @@ public class ScheduleTests : IDisposable
     [Fact]
     public void AnotherClientsBookingOpensReadOnly()
     {
-        ProgramScheduleData schedule = new ProgramScheduleData { ProgramID = _program.ID, StartDate = DateTime.Today, EndDate = DateTime.Today };
-        schedule.StartTime = DateTime.Today.AddHours(9);
-        schedule.EndTime = DateTime.Today.AddHours(10);
-        schedule.Monday = schedule.Tuesday = schedule.Wednesday = schedule.Thursday = schedule.Friday = schedule.Saturday = schedule.Sunday = true;
-        schedule.SetPriority(false, false, false, false);
-        schedule.ViewerList = new List<ViewerData> { _viewer };
+        ProgramScheduleData schedule = TestDatabase.Schedule(new ProgramScheduleData { ProgramID = _program.ID }, _viewer, DateTime.Today.AddHours(9), DateTime.Today.AddHours(10));
         _manager.Db.InsertProgramScheduleData(schedule);
 
         using (talvaria.FormProgramSchedule form = Manager.Show(new talvaria.FormProgramSchedule(FormEditMode.Start, schedule.ID)))
