@@ -29,7 +29,8 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
             try
             {
                 string sPort = "COM" + nPort.ToString();
-                // A new port object replaces any earlier one without closing it.
+                // A port opened earlier is closed first, so the same port can be opened again.
+                if (_serialPort != null) _serialPort.Close();
                 _serialPort = new SerialPort(sPort, portSetting.BaudRate, portSetting.Parity, portSetting.DataBits, portSetting.StopBits);
                 _serialPort.Open();
             }
@@ -71,9 +72,8 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
             // switch on and "04" to switch off.
             if (bPower) sMessage = Convert.ToChar(0x02) + "C203D60001" + Convert.ToChar(0x03);
             else sMessage = Convert.ToChar(0x02) + "C203D60004" + Convert.ToChar(0x03);
-            send_data(sHeader, sMessage);
-            // Always returns true, even when send_data reports a write failure.
-            return true;
+            // False when send_data reports a write failure.
+            return send_data(sHeader, sMessage);
         }
 
         /// <summary>

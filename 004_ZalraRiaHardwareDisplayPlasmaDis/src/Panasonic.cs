@@ -41,6 +41,8 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
             {
                 // For example, nPort 3 opens "COM3".
                 string sPort = "COM" + nPort.ToString();
+                // A port opened earlier is closed first, so the same port can be opened again.
+                if (_serialPort != null) _serialPort.Close();
                 _serialPort = new SerialPort(sPort, portSetting.BaudRate, portSetting.Parity, portSetting.DataBits, portSetting.StopBits);
                 _serialPort.Open();
             }
@@ -84,8 +86,7 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
             {
                 return false;
             }
-            send_data(sData);
-            return true;
+            return send_data(sData);
         }
 
         /// <summary>
@@ -100,8 +101,7 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
             {
                 return false;
             }
-            send_data(sData);
-            return true;
+            return send_data(sData);
         }
 
         /// <summary>
@@ -116,8 +116,7 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase
             {
                 return false;
             }
-            send_data(sData);
-            return true;
+            return send_data(sData);
         }
 
         /// <summary>

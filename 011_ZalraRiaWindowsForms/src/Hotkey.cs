@@ -7,7 +7,7 @@ namespace ZalraRia.Windows.Forms
     /// <summary>
     /// 指定したキーを持つホットキーを簡単に作成できるクラスインスタンスを作成します。
     /// </summary>
-    public class Hotkey
+    public class Hotkey : IDisposable
     {
         #region API
         [System.Runtime.InteropServices.DllImport("user32.dll")]
@@ -73,6 +73,22 @@ namespace ZalraRia.Windows.Forms
                 // ArrayList.Remove removes only the first matching entry and does nothing if the
                 // identifier is absent.
                 _listHotkey.Remove(nHotkey);
+            }
+
+            /// <summary>
+            /// 登録済のホットキーを解除してからウィンドウを破棄
+            /// </summary>
+            protected override void Dispose(bool disposing)
+            {
+                if (IsHandleCreated)
+                {
+                    foreach (int nHotkey in _listHotkey)
+                    {
+                        UnregisterHotKey(Handle, nHotkey);
+                    }
+                }
+                _listHotkey.Clear();
+                base.Dispose(disposing);
             }
 
             /// <summary>
@@ -247,6 +263,14 @@ namespace ZalraRia.Windows.Forms
                 // identifier passed at registration.
                 HotkeyEnter(this, e);
             }
+        }
+
+        /// <summary>
+        /// 登録済のホットキーをすべて解除し、ホットキー検出用フォームを破棄
+        /// </summary>
+        public void Dispose()
+        {
+            _frmHotkey.Dispose();
         }
         #endregion メソッド
 

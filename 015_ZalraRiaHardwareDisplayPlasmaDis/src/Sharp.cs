@@ -35,6 +35,8 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase {
             try {
                 // Port number 3 becomes "COM3".
                 string sPortName = "COM" + nPort.ToString();
+                // A port opened earlier is closed first, so the same port can be opened again.
+                if ( _serialPort != null ) _serialPort.Close();
                 _serialPort = new SerialPort(
                     sPortName,
                     portSetting.BaudRate,
@@ -65,17 +67,16 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase {
         }
 
         /// <summary>
-        /// True only means the model produced a command; the result of send_data is not checked, so
-        /// a failed write still returns true. An empty string from the model means the setting is
-        /// unsupported, and nothing is sent.
+        /// True when the model produced a command and send_data wrote it; a failed write returns
+        /// false. An empty string from the model means the setting is unsupported, and nothing is
+        /// sent.
         /// </summary>
         public bool Power( bool bPower ) {
             string sCommand = get_power_command( bPower );
             if ( sCommand == "" ) {
                 return false;
             }
-            send_data( sCommand );
-            return true;
+            return send_data( sCommand );
         }
 
         public bool Input( EnumInput eInput ) {
@@ -83,8 +84,7 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase {
             if ( sCommand == "" ) {
                 return false;
             }
-            send_data( sCommand );
-            return true;
+            return send_data( sCommand );
         }
 
         public bool Display( EnumDisplay eDisplay ) {
@@ -92,8 +92,7 @@ namespace ZalraRia.Hardware.Display.PlasmaDisplayBase {
             if ( sCommand == "" ) {
                 return false;
             }
-            send_data( sCommand );
-            return true;
+            return send_data( sCommand );
         }
 
         /// <summary>

@@ -55,6 +55,9 @@ namespace ZalraRia.Hardware.Display
 
             switch(eInput)
             {
+                case EnumInput.PC:
+                    strCommand = INPUT_PC;
+                    break;
                 // PC1 and Input1 send the same command text.
                 case EnumInput.PC1:
                     strCommand = "IMS:SL1";

@@ -19,6 +19,8 @@ public class Client
     private ProjectDatabase _db = ProjectDatabase.Instance;
     private ProjectIni _ini = ProjectIni.Instance;
     private ProjectLog _log = ProjectLog.Instance;
+    // Set by Stop, under the lock that a tick holds while it connects and starts its session.
+    private bool _stopped;
 
     public Client()
     {
@@ -36,7 +38,11 @@ public class Client
 
     public void Stop()
     {
-        _timerNormal.Stop();
+        lock (this)
+        {
+            _stopped = true;
+            _timerNormal.Stop();
+        }
         // The field is copied first because the timer thread sets it to null after Join; the copy
         // keeps that reset from racing this null check.
         Thread thread = _threadNormal;
@@ -55,23 +61,34 @@ public class Client
 
     private void _timerNormal_Elapsed(object sender, ElapsedEventArgs e)
     {
-        bool result = db_connection();
-        if (!result)
+        Thread thread;
+        lock (this)
         {
-            // A failed database connection skips this session; the timer is restarted so the next
-            // interval retries.
-            _timerNormal.Start();
-            return;
-        }
+            // After Stop, a tick that was already due starts nothing.
+            if (_stopped) return;
 
-        _threadNormal = new Thread(new ThreadStart(communication));
-        _threadNormal.Name = "server normal communication [" + DateTime.Now.ToLongTimeString() + "]";
-        _threadNormal.Start();
+            bool result = db_connection();
+            if (!result)
+            {
+                // A failed database connection skips this session; the timer is restarted so the next
+                // interval retries.
+                _timerNormal.Start();
+                return;
+            }
+
+            thread = new Thread(new ThreadStart(communication));
+            thread.Name = "server normal communication [" + DateTime.Now.ToLongTimeString() + "]";
+            _threadNormal = thread;
+            thread.Start();
+        }
         // The tick waits here until the session ends, so the interval counts from the end of one
         // session to the start of the next.
-        _threadNormal.Join();
-        _threadNormal = null;
-        _timerNormal.Start();
+        thread.Join();
+        lock (this)
+        {
+            _threadNormal = null;
+            if (!_stopped) _timerNormal.Start();
+        }
     }
 
     private void communication()

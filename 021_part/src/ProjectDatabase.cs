@@ -3919,8 +3919,13 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
             }
 
             this.LogTime = UTIL.ToDateTime(values[0]);
-            this.Mode = UTIL.ToString(values[1]);
-            this.ProgramName = UTIL.ToString(values[2]);
+
+            // 空行や項目の足りない行は START / END にならないので取り込まれない
+            if (values.Length > 2)
+            {
+                this.Mode = UTIL.ToString(values[1]);
+                this.ProgramName = UTIL.ToString(values[2]);
+            }
 
             if (values.Length > 4)
             {

@@ -34,6 +34,10 @@ public class CenterServer
 
     public void ListenStop()
     {
+        // A server that never started listening (its database did not connect) has nothing to stop.
+        if (this._server == null)
+            return;
+
         this._timer.Stop();
 
         this._threadAcceptClient.Abort();
@@ -71,6 +75,7 @@ public class CenterServer
                 TcpClient tcp_client = this._server.AcceptTcpClient();
                 Thread thread_client = new Thread(new ParameterizedThreadStart(this.communication_client));
                 thread_client.Start(tcp_client);
+                this._threadClients.RemoveAll(thread => !thread.IsAlive);
                 this._threadClients.Add(thread_client);
             }
         }
@@ -135,8 +140,8 @@ public class CenterServer
                 foreach (string file in file_list2)
                 {
                     DateTime lastDate = DateTime.Now.AddDays(-1);
-                    DateTime shipDate = DateTime.Parse(Path.GetFileName(file).Substring(0, 10));
-                    if (shipDate < lastDate)
+                    DateTime shipDate;
+                    if (!try_parse_log_date(file, out shipDate) || shipDate < lastDate)
                         continue;
 
                     string local_file = Path.Combine(localDir, Path.GetFileName(file));
@@ -153,8 +158,8 @@ public class CenterServer
             foreach (string file in file_list3)
             {
                 DateTime lastDate = DateTime.Now.AddDays(-1);
-                DateTime shipDate = DateTime.Parse(Path.GetFileName(file).Substring(0, 10));
-                if (shipDate < lastDate)
+                DateTime shipDate;
+                if (!try_parse_log_date(file, out shipDate) || shipDate < lastDate)
                     continue;
 
                 string local_file = Path.Combine(localDir1, Path.GetFileName(file));
@@ -162,8 +167,19 @@ public class CenterServer
             }
             }
         }
-        catch
+        catch (Exception e)
         {
+            ProjectLog.Instance.Error(e.ToString());
         }
+    }
+
+    /// <summary>
+    /// The date that starts a log file's name, such as 2024-03-05.log; false when it has none.
+    /// </summary>
+    private static bool try_parse_log_date(string file, out DateTime date)
+    {
+        string name = Path.GetFileName(file);
+        date = DateTime.MinValue;
+        return name.Length >= 10 && DateTime.TryParse(name.Substring(0, 10), out date);
     }
 }

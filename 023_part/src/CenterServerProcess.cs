@@ -2,7 +2,9 @@ using ZalraRia.Utility;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 
 public class CenterServerProcess : TcpCommunication, IDisposable
 {
@@ -242,9 +244,19 @@ public class CenterServerProcess : TcpCommunication, IDisposable
                 {
                     if (!(sql.Trim() == ""))
                     {
+                        object[] values;
+                        string insert = operation_log_insert(sql, out values);
                         this._db.Transaction();
-                        this._db.ExecuteSql(sql);
-                        this._db.Commit();
+                        try
+                        {
+                            this._db.ExecuteSql(insert, values);
+                            this._db.Commit();
+                        }
+                        catch
+                        {
+                            this._db.Rollback();
+                            throw;
+                        }
                     }
                 }
             }
@@ -252,4 +264,41 @@ public class CenterServerProcess : TcpCommunication, IDisposable
         UTIL.FileDelete(receiveFile);
     }
 
+    private static readonly string[] operation_log_columns = { "client_id", "client_name", "user_id", "user_name", "operation", "operation_detail", "operation_datetime", "operation_result" };
+
+    /// <summary>
+    /// Reads one line of an operation log, the INSERT INTO D_OPERATIONLOG that
+    /// ProjectDatabase.InsertOperationLog writes (its strings hold no commas), and returns the same
+    /// insert with its values as parameters. Any other statement is refused.
+    /// </summary>
+    private static string operation_log_insert(string line, out object[] values)
+    {
+        Match match = Regex.Match(line, @"^\s*INSERT INTO D_OPERATIONLOG\s*\(([^)]*)\)\s*VALUES\s*\((.*)\)\s*$", RegexOptions.IgnoreCase);
+        string[] columns = match.Groups[1].Value.Split(',');
+        string[] texts = match.Groups[2].Value.Split(',');
+        if (!match.Success || columns.Length != texts.Length)
+            throw new FormatException("Invalid operation log: " + line);
+
+        values = new object[texts.Length];
+        string[] names = new string[texts.Length];
+        for (int i = 0; i < texts.Length; i++)
+        {
+            columns[i] = columns[i].Trim().ToLower();
+            string text = texts[i].Trim();
+            if (Array.IndexOf(operation_log_columns, columns[i]) < 0)
+                throw new FormatException("Invalid operation log: " + line);
+
+            if (text.Length >= 2 && text.StartsWith("'") && text.EndsWith("'"))
+                values[i] = text.Substring(1, text.Length - 2).Replace("''", "'");
+            else if (text.ToLower() == "null")
+                values[i] = null;
+            else
+                values[i] = long.Parse(text, CultureInfo.InvariantCulture);
+
+            if (columns[i] == "operation_datetime" && values[i] != null)
+                values[i] = DateTime.ParseExact((string)values[i], "yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture);
+            names[i] = "@p" + i;
+        }
+        return "INSERT INTO D_OPERATIONLOG (" + string.Join(", ", columns) + ") VALUES (" + string.Join(", ", names) + ")";
+    }
 }

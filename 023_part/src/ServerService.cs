@@ -30,7 +30,7 @@ public class ServerService : IDisposable
         catch (Exception e)
         {
             obj.Error(e.Message);
-            return;
+            throw;
         }
 
         System.Threading.Thread.Sleep(120000);

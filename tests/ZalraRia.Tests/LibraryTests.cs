@@ -23,7 +23,8 @@ public class LibraryTests
     public void IniAccessReadsAndWritesThroughTheStandIn()
     {
         string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
-        File.WriteAllText(path, "; comment\n[Database]\n  Name = \"signage\" \nPort=5432\nFlag=true\n\n[Other]\nKeep=1\n");
+        string longPath = new string('d', 300);
+        File.WriteAllText(path, "; comment\n[Database]\n  Name = \"signage\" \nPort=5432\nFlag=true\nSize=3000000000\nSince=not a date\nPath=" + longPath + "\n\n[Other]\nKeep=1\n");
         try
         {
             IniAccess ini = new IniAccess(path);
@@ -34,6 +35,9 @@ public class LibraryTests
             Assert.Equal(7, ini.GetNumber("database", "Missing", 7));
             Assert.True(ini.GetBoolean("Database", "Flag", false));
             Assert.False(ini.GetBoolean("Database", "Missing", false));
+            Assert.Equal(3000000000L, ini.GetLong("Database", "Size"));
+            Assert.Equal(new DateTime(2026, 1, 2), ini.GetDateTime("Database", "Since", new DateTime(2026, 1, 2)));
+            Assert.Equal(longPath, ini.GetString("Database", "Path"));
 
             Assert.True(ini.SetString("database", "NAME", "other"));
             Assert.True(ini.SetNumber("Database", "Count", 3));
@@ -68,8 +72,8 @@ public class LibraryTests
         insert.SetValue("flag", true);
         insert.SetValue("created", new DateTime(2026, 12, 13, 9, 5, 0));
         insert.SetValue("memo", null);
-        insert.SetValue("updated", "now()", true);
-        Assert.Equal("INSERT INTO m_program\n(name, seconds, id, flag, created, memo, updated)\n VALUES \n('it''s a，b', 30, 5, 1, '2026/12/13 09:05:00', null, now())", insert.Sql);
+        insert.SetValue("updated", "coalesce(null, now())", true);
+        Assert.Equal("INSERT INTO m_program\n(name, seconds, id, flag, created, memo, updated)\n VALUES \n('it''s a，b', 30, 5, 1, '2026/12/13 09:05:00', null, coalesce(null, now()))", insert.Sql);
 
         SqlUpdate update = new SqlUpdate("m_program", "id = 5");
         update.SetValue("flag", false);
@@ -87,6 +91,9 @@ public class LibraryTests
         string received = null;
         ManualResetEvent done = new ManualResetEvent(false);
         receive.OnReceive += (sender, e) => { received = e.ToAsciiString(); done.Set(); };
+        receive.Open();
+        // A receiver closed and opened again receives on a new socket.
+        receive.Close();
         receive.Open();
         try
         {
@@ -108,11 +115,16 @@ public class LibraryTests
         DateTime firedAt = DateTime.MinValue;
         string data = null;
         ManualResetEvent done = new ManualResetEvent(false);
-        timer.OnSchedule += (sender, e) => { firedAt = DateTime.Now; data = e.Data; done.Set(); };
+        int fired = 0;
+        timer.OnSchedule += (sender, e) => { firedAt = DateTime.Now; data = e.Data; fired++; done.Set(); };
+        // A second Start before the first time replaces the first schedule.
+        timer.Start(DateTime.Now.AddMilliseconds(200), "program 0");
         timer.Start(at, "program 1");
         Assert.True(done.WaitOne(5000));
         Assert.Equal("program 1", data);
         Assert.True(firedAt >= at);
+        Thread.Sleep(300);
+        Assert.Equal(1, fired);
     }
 
     [Fact]
@@ -130,7 +142,13 @@ public class LibraryTests
 
         IPlasmaDisplay none = PlasmaDisplay.GetPlasumaDisplay(dir, "NONE");
         Assert.True(none.Open(1) && none.Power(true) && none.Input(EnumInput.PC));
-        Assert.False(PlasmaDisplay.GetPlasumaDisplay(dir, "TH_42PHD6").Open(99, new ZalraRia.IO.Ports.PortSetting(9600)));
+        // A display whose port did not open reports each command as failed.
+        foreach (string name in new[] { "MDT402S", "PN465", "TH_42PHD6" })
+        {
+            IPlasmaDisplay display = PlasmaDisplay.GetPlasumaDisplay(dir, name);
+            Assert.False(display.Open(99, new ZalraRia.IO.Ports.PortSetting(9600)));
+            Assert.False(display.Power(true));
+        }
     }
 
     [Fact]

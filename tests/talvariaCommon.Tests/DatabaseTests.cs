@@ -163,6 +163,7 @@ public class DatabaseTests : IDisposable
         {
             "2026/12/10 10:00:00,START,Morning,PICTURE,a.jpg",
             "2026/12/10 10:00:30,END  ,Morning,PICTURE,a.jpg",
+            "",
             "2026/12/10 10:00:30,START,Morning,WEB,http://127.0.0.1/",
             "2026/12/10 10:01:00,END  ,Morning,WEB,http://127.0.0.1/",
             "2026/12/10 10:01:00,START,Morning,PICTURE,a.jpg",

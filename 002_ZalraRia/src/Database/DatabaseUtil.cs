@@ -56,18 +56,24 @@ namespace ZalraRia.Database
         /// </summary>
         public TDataReader OpenCursor(string sSql)
         {
-            TCommand cmd = new TCommand();
-            cmd.Connection = _dbConnection;
-            cmd.CommandText = sSql;
-            // 行をすべて読み込んでから返すので、読み出し中でも同じ接続で次のコマンドを実行できる
-            DataSet dataSet = new DataSet();
-            dataSet.EnforceConstraints = false;
-            DataTable table = dataSet.Tables.Add();
-            using (IDataReader reader = cmd.ExecuteReader())
+            using (TCommand cmd = new TCommand())
             {
-                table.Load(reader);
+                cmd.Connection = _dbConnection;
+                cmd.CommandText = sSql;
+                if (_transaction != null)
+                {
+                    cmd.Transaction = _transaction;
+                }
+                // 行をすべて読み込んでから返すので、読み出し中でも同じ接続で次のコマンドを実行できる
+                DataSet dataSet = new DataSet();
+                dataSet.EnforceConstraints = false;
+                DataTable table = dataSet.Tables.Add();
+                using (IDataReader reader = cmd.ExecuteReader())
+                {
+                    table.Load(reader);
+                }
+                return (TDataReader)(object)table.CreateDataReader();
             }
-            return (TDataReader)(object)table.CreateDataReader();
 
         }
 
@@ -79,14 +85,43 @@ namespace ZalraRia.Database
         /// <returns>影響を受けた行数</returns>
         public int ExecuteSql(string sSql)
         {
-            TCommand cmd = new TCommand();
-            cmd.Connection = _dbConnection;
-            cmd.CommandText = sSql;
-            if (_transaction!= null)
+            using (TCommand cmd = new TCommand())
             {
-                cmd.Transaction = _transaction;
+                cmd.Connection = _dbConnection;
+                cmd.CommandText = sSql;
+                if (_transaction!= null)
+                {
+                    cmd.Transaction = _transaction;
+                }
+                return cmd.ExecuteNonQuery();
             }
-            return cmd.ExecuteNonQuery();
+        }
+
+        /// <summary>
+        /// 値をパラメータ（@p0, @p1, ...）で渡してSQL文を処理します。
+        /// </summary>
+        /// <param name="sSql">SQL文</param>
+        /// <param name="values">パラメータの値</param>
+        /// <returns>影響を受けた行数</returns>
+        public int ExecuteSql(string sSql, params object[] values)
+        {
+            using (TCommand cmd = new TCommand())
+            {
+                cmd.Connection = _dbConnection;
+                cmd.CommandText = sSql;
+                if (_transaction != null)
+                {
+                    cmd.Transaction = _transaction;
+                }
+                for (int i = 0; i < values.Length; i++)
+                {
+                    IDbDataParameter param = cmd.CreateParameter();
+                    param.ParameterName = "p" + i;
+                    param.Value = values[i] ?? System.DBNull.Value;
+                    cmd.Parameters.Add(param);
+                }
+                return cmd.ExecuteNonQuery();
+            }
         }
 
         #endregion

@@ -62,7 +62,8 @@ namespace ZalraRia.Database
                 string s = (string)Data;
                 s = s.Replace("\n", "");
                 s = s.Replace("\r", "");
-                Data = s.Replace(",", "，");
+                // ＳＱＬ文のカンマはそのまま使う
+                Data = Literal ? s : s.Replace(",", "，");
             }
         }
     }

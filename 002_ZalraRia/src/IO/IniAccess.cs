@@ -102,7 +102,11 @@ namespace ZalraRia.IO
         public string GetString(string sSection, string sKey, string sDefault)
         {
             System.Text.StringBuilder lpReturnedString = new System.Text.StringBuilder(256);
-            GetPrivateProfileString(sSection, sKey, sDefault, lpReturnedString, (uint)lpReturnedString.Capacity, _sFile);
+            // 値がバッファに収まらなかった時（サイズ - 1 文字が返る）はバッファを広げて読み直す
+            while (GetPrivateProfileString(sSection, sKey, sDefault, lpReturnedString, (uint)lpReturnedString.Capacity, _sFile) == lpReturnedString.Capacity - 1)
+            {
+                lpReturnedString.Capacity *= 2;
+            }
             return lpReturnedString.ToString();
         }
 
@@ -166,7 +170,7 @@ namespace ZalraRia.IO
         /// <returns>書かれていた long</returns>
          public long GetLong(string sSection, string sKey)
         {
-            return GetNumber(sSection, sKey, 0);
+            return GetNumber(sSection, sKey, 0L);
         }
 
         /// <summary>
@@ -353,8 +357,8 @@ namespace ZalraRia.IO
         public DateTime GetDateTime(string sSection, string sKey, DateTime dtDefault)
         {
             string sDate = GetString(sSection, sKey, Convert.ToString(dtDefault));
-            sDate.Trim();
-            return Convert.ToDateTime(sDate);
+            DateTime dt;
+            return DateTime.TryParse(sDate.Trim(), out dt) ? dt : dtDefault;
         }
 
         #endregion

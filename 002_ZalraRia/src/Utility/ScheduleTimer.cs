@@ -55,6 +55,11 @@ namespace ZalraRia.Utility
         /// <param name="dt">指定した時刻になったらスケジュールを発行します。</param>
         public void Start(DateTime dt, TypeScheduleTimer data)
         {
+            // 待機中の前のスケジュールは取り消す（スケジュールイベントの中から呼ばれた時は自分自身なので取り消さない）
+            if (_threadTimer != null && _threadTimer != Thread.CurrentThread)
+            {
+                _threadTimer.Abort();
+            }
             _data = data;
             _dtCheck = dt;
 

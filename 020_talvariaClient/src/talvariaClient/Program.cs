@@ -34,7 +34,7 @@ namespace talvariaClient
             }
             catch (Exception e)
             {
-                log.Error(e.Source);
+                log.Error(e.ToString());
             }
         }
     }

@@ -79,6 +79,11 @@ namespace ZalraRia.Socket.UDP
             {
                 return;
             }
+            // Closeで閉じたソケットは作り直す
+            if (_UDP.Client == null)
+            {
+                _UDP = new System.Net.Sockets.UdpClient(_nPort);
+            }
             m_thredReceive = new Thread(new ThreadStart(Receive));
             m_thredReceive.Name = "UDP Receive";
             m_thredReceive.Start();

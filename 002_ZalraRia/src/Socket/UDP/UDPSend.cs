@@ -20,7 +20,7 @@ namespace ZalraRia.Socket.UDP
         /// <param name="nPort">ポート番号</param>
         public void Send(byte[] bytSend, string sHostName, int nPort)
         {
-            IPAddress con_adr = System.Net.Dns.GetHostAddresses(sHostName)[0];
+            IPAddress con_adr = get_ipv4_address(sHostName);
             Send(bytSend, new IPEndPoint(con_adr, nPort));
         }
 
@@ -46,7 +46,7 @@ namespace ZalraRia.Socket.UDP
         /// <param name="nPort">ポート番号</param>
         public void Send(byte[] bytSend, int nByte, string sHostName, int nPort)
         {
-            IPAddress con_adr = System.Net.Dns.GetHostAddresses(sHostName)[0];
+            IPAddress con_adr = get_ipv4_address(sHostName);
             Send(bytSend, nByte, new IPEndPoint(con_adr, nPort));
         }
         /// <summary>
@@ -78,8 +78,18 @@ namespace ZalraRia.Socket.UDP
         /// <param name="ipepRemote">送信先</param>
         public void Send(byte[] bytSend, int nByte, IPEndPoint ipepRemote)
         {
-            UdpClient UDP = new UdpClient();
-            UDP.Send(bytSend, nByte, ipepRemote);
+            using (UdpClient UDP = new UdpClient())
+            {
+                UDP.Send(bytSend, nByte, ipepRemote);
+            }
+        }
+
+        /// <summary>
+        /// ホスト名のIPv4アドレス（送信用のUdpClientはIPv4のため）
+        /// </summary>
+        private static IPAddress get_ipv4_address(string sHostName)
+        {
+            return System.Array.Find(System.Net.Dns.GetHostAddresses(sHostName), adr => adr.AddressFamily == AddressFamily.InterNetwork);
         }
 
     }

@@ -151,6 +151,7 @@ namespace ZALDEFEN.PellaZa
             // Input sources and schedulers stop first, so no START can arrive while the plugins
             // are being stopped and unloaded. The screen is switched off last.
             _udpReceive.Close();
+            _hotkey.Dispose();
             _contentsScheduler.Stop();
             _telopScheduler.Stop();
 
