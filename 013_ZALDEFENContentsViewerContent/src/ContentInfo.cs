@@ -38,9 +38,9 @@ namespace ZALDEFEN.ContentsViewer.Content
 
         public void Start(ContentData data)
         {
-            // Only the first parameter is read; if Param is empty this line throws before the try
-            // block, so a missing display mode is not swallowed like display errors are.
-            string arg = data.Param[0];
+            // Only the first parameter is read; with no parameters the display mode is empty, which
+            // FromString turns into NORMAL.
+            string arg = data.Param.Length > 0 ? data.Param[0] : "";
 
             var portrait = ZalraRia.Hardware.Display.ConvertToDisplay.FromString(arg);
 

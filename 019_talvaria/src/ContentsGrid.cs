@@ -124,10 +124,14 @@ public class ContentsGrid : ProjectGrid<ContentData>
                         }
                         else
                         {
-                            System.Drawing.Image img = System.Drawing.Image.FromFile(content.Data[1]);
-                            // Thumbnails are always 32 by 32 pixels, whatever the source aspect
-                            // ratio.
-                            thumbnail = img.GetThumbnailImage(32, 32, null, System.IntPtr.Zero);
+                            // The source image is released once its thumbnail is made, so the file is
+                            // not kept locked.
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(content.Data[1]))
+                            {
+                                // Thumbnails are always 32 by 32 pixels, whatever the source aspect
+                                // ratio.
+                                thumbnail = img.GetThumbnailImage(32, 32, null, System.IntPtr.Zero);
+                            }
                             thumbnail.Save(thumbnaiFileName);
                         }
                     }
@@ -144,8 +148,10 @@ public class ContentsGrid : ProjectGrid<ContentData>
                         }
                         else
                         {
-                            System.Drawing.Image img = System.Drawing.Image.FromFile(contentPath);
-                            thumbnail = img.GetThumbnailImage(32, 32, null, System.IntPtr.Zero);
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(contentPath))
+                            {
+                                thumbnail = img.GetThumbnailImage(32, 32, null, System.IntPtr.Zero);
+                            }
 
                             thumbnail.Save(thumbnaiFileName);
                         }

@@ -383,6 +383,8 @@ public class FormInterruptTelop : FormInterruptBase
         // テロップ一覧表示
         FormTelopList form = new FormTelopList(FormListMode.Revertible);
         form.ShowDialog();
+        // The choice stays readable after the dialog's window is released.
+        form.Dispose();
 
         // テロップ選択結果取得
         if (form.FormResult != FormResult.Choice) return;

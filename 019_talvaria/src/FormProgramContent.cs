@@ -359,6 +359,9 @@ public class FormProgramContent : FormBase
 			case FormEditMode.Edit:
 				btnAdd.Visible = false;
 
+				// An item that is not a file has no file to keep, so choosing File asks for one.
+				_bEditFile = (_contentData.ContentKindID != ContentKind.JpegGif);
+
 				switch (_contentData.ContentKindID)
 				{
 					case ContentKind.JpegGif://FILE

@@ -144,6 +144,7 @@ public partial class TelopGroupBox : GroupBox
         }
 
         pctFontColor.BackColor = colorDialog.Color;
+        on_value_changed();
     }
 
     private void btnBackColor_Click(object sender, EventArgs e)
@@ -155,6 +156,7 @@ public partial class TelopGroupBox : GroupBox
         }
 
         pctBackColor.BackColor = colorDialog.Color;
+        on_value_changed();
     }
 
     private void on_value_changed()

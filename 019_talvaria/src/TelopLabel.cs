@@ -33,6 +33,11 @@ public class TelopLabel : ScheduleLabel
 		{
 			// A right-click opens a preview 10 px below and to the right of the cursor; leaving
 			// the bar closes it.
+			// A preview still open from an earlier right-click is closed first.
+			if(_preview != null)
+			{
+				_preview.Close();
+			}
 			_preview = new FormTelopPreview(((TelopScheduleData)ScheduleData).TelopID);
 
 			_preview.Top = Cursor.Position.Y + 10;
@@ -72,10 +77,13 @@ public class TelopLabel : ScheduleLabel
 				formEdit = new FormTelopSchedule(FormEditMode.Start, ScheduleData.ID);
 			}
 			formEdit.ShowDialog();
+			formEdit.Dispose();
 			OnDataUpdate();
 		}
-		catch
+		catch (Exception ex)
 		{
+			// The cause is logged; the usual one is a schedule deleted in the meantime.
+			ProjectLog.Instance.Error(ex.ToString());
 			ShowMessageBox.ErrorMessage(_lang.GetMessage("TelopScheduleAlreadyDeletedError"));
 		}
 	}

@@ -49,6 +49,8 @@ public class TelopsGrid : ProjectGrid<TelopData>
         this[nRow, _nColumnName].Editor = null;
         this[nRow, _nColumnPreview].Editor = null;
 
+        this[nRow, _nColumnName].AddController(clickEventName);
+
         this[nRow, _nColumnName].Value = telop.Name;
         this[nRow, _nColumnPreview].Value = telop.Text;
     }

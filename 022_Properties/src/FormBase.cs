@@ -62,8 +62,11 @@ public class FormBase : Form
             this.load_bounds(this.Name, this.Controls);
         }
 
-        // The title uses the key "this" in the form's own section.
-        this.Text = _lang.GetString(this.Name, "this");
+        // The title uses the key "this" in the form's own section; without one the designer
+        // title is kept.
+        string sTitle = _lang.GetString(this.Name, "this");
+        if (sTitle != "")
+            this.Text = sTitle;
         this.load_label(this.Name, this.Controls);
     }
 

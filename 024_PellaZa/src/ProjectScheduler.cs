@@ -82,17 +82,24 @@ public class ProjectScheduler {
             using (System.IO.StreamReader oReader = new System.IO.StreamReader(_infoFile.FullName, System.Text.Encoding.UTF8)) {
                 string sText;
                 while ((sText = oReader.ReadLine()) != null) {
-                    // Blank lines are skipped; any other line that ContentData cannot parse throws
-                    // and ends reading, keeping only the entries before it.
+                    // Blank lines are skipped; a line that ContentData cannot parse is logged and
+                    // skipped, and the lines after it are still read.
                     if (sText.Trim() == string.Empty) continue;
                     ScheduleData oData = new ScheduleData();
-                    oData.Data = new ContentData(sText);
+                    try {
+                        oData.Data = new ContentData(sText);
+                    }
+                    catch (Exception ex) {
+                        ProjectLog.Instance.Error(ex.Message + " [" + sText + "]");
+                        continue;
+                    }
                     _schedule.Add(oData);
                 }
                 oReader.Close();
             }
         }
-        catch {
+        catch (Exception ex) {
+            ProjectLog.Instance.Error(ex.Message);
         }
     }
 

@@ -87,8 +87,14 @@ namespace ZALDEFEN.ContentsViewer.Content
                 case ".PPSX":
                     file = fileContentFile;
                     break;
+                default:
+                    // Any other file is opened as it is, by the program the shell gives it.
+                    file = fileContentFile;
+                    break;
             }
-            // The process is kept so that Stop can end this slideshow.
+            // The process is kept so that Stop can end this slideshow; the one from an earlier
+            // Start is released first.
+            if (_proc != null) _proc.Dispose();
             _proc = Process.Start(file.FullName);
 
             if (_display != null)

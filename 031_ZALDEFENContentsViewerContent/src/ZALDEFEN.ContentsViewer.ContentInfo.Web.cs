@@ -138,9 +138,10 @@ namespace ZALDEFEN.ContentsViewer.Content
             show_parent_form();
             tmrScroll.Stop();
             hide_form();
-            // Clearing this before navigating to about:blank keeps that page's DocumentCompleted
-            // from making the form visible again.
+            // Clearing these before navigating to about:blank keeps that page's DocumentCompleted
+            // from making the form visible again or restarting the scroll.
             _isPlay = false;
+            _scrollFlag = false;
             webBrowser.Stop();
             webBrowser.Navigate("about:blank");
         }
@@ -156,13 +157,20 @@ namespace ZALDEFEN.ContentsViewer.Content
         /// <returns>有効否</returns>
         private bool is_web_status_ok(string sUrl)
         {
-            var request = (HttpWebRequest) WebRequest.Create(sUrl);
             HttpWebResponse res = null;
 
             try
             {
+                // A URL that is malformed or not http(s) throws here and counts as unreachable.
+                var request = (HttpWebRequest) WebRequest.Create(sUrl);
                 res = (HttpWebResponse) request.GetResponse();
                 res.Close();
+            }
+            catch (WebException ex)
+            {
+                // An error status still carries a response, which is closed to free the connection.
+                if (ex.Response != null) ex.Response.Close();
+                return false;
             }
             catch (Exception)
             {

@@ -68,7 +68,8 @@ public class PlayerTests : IDisposable
         string list = Path.Combine(_data, "test.list");
         Directory.CreateDirectory(_data);
         string time = At(2);
-        File.WriteAllLines(list, new[] { time + ",START,Morning,WEB, http://127.0.0.1/ ,1", "" });
+        // A line that does not parse is skipped and the lines after it still count.
+        File.WriteAllLines(list, new[] { "broken", time + ",START,Morning,WEB, http://127.0.0.1/ ,1", "" });
         ProjectScheduler scheduler = new ProjectScheduler(list);
         ContentData fired = null;
         DateTime firedAt = DateTime.MinValue;
@@ -137,6 +138,9 @@ public class PlayerTests : IDisposable
             At(3) + ",START,Morning,WEB,http://127.0.0.1/,0",
             At(4) + ",END,Morning,WEB,http://127.0.0.1/,0",
         }, new string[0]);
+        // A configured plugin that is not installed is left out; the others still play.
+        ConfigData.Instance.SetString("CONTENT", "ContentCount", "8");
+        ConfigData.Instance.SetString("CONTENT", "ContentKey8", "FLASH");
 
         RunPlayer(() => File.Exists(playLog) && File.ReadAllLines(playLog).Length >= 2);
 

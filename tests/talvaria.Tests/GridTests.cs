@@ -104,13 +104,25 @@ public class GridTests
             Application.DoEvents();
             Assert.True(preview.Visible);
             Assert.Equal("http://a/", Manager.Field<ContentsGrid>(preview, "grid").DataList.Single().Data[0]);
-            preview.Dispose();
+            // A second right-click replaces the first preview.
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(label, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            Assert.True(preview.IsDisposed);
+            Manager.Field<FormProgramPreview>(label, "_preview").Dispose();
 
             int left = label.Left;
             grid.HScrollBar.Value = 1;
             Assert.Equal(2, grid.Columns.FirstVisibleScrollableColumn);
             Assert.Equal(left - 60, label.Left);
             Assert.Equal(2, grid.Columns.ColumnAtPoint(label.Left + 1) - 1);
+            // Scrolled past its hours, the bar is hidden.
+            grid.HScrollBar.Value = 5;
+            Assert.False(label.Visible);
+
+            // A reload releases the old bars.
+            grid.SetScheduleData(DateTime.Today, viewer);
+            Application.DoEvents();
+            Assert.True(label.IsDisposed);
         }
     }
 

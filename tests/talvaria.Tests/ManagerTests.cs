@@ -74,6 +74,17 @@ public class ManagerTests
             Assert.Equal("Morning", program.Name);
             Assert.Equal("http://127.0.0.1/", program.ContentList.Single().Data[0]);
 
+            // A web item switched to File cannot be updated until a file is chosen; a form with
+            // no title in the language file keeps its designer title.
+            using (FormProgramContent edit = new FormProgramContent(FormEditMode.Edit, content) { Name = "NoSuchForm", Text = "Content" })
+            {
+                Manager.Show(edit);
+                Assert.True(Manager.Field<Button>(edit, "btnUpdate").Enabled);
+                Manager.Field<RadioButton>(edit, "radioFile").Checked = true;
+                Assert.False(Manager.Field<Button>(edit, "btnUpdate").Enabled);
+                Assert.Equal("Content", edit.Text);
+            }
+
             ProgramsGrid grid = Manager.Field<ProgramsGrid>(form, "grid");
             grid.SelectionRow = 1;
             Manager.Field<TextBox>(form, "txtName").Text = "Evening";

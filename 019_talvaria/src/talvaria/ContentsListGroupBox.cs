@@ -43,6 +43,8 @@ namespace talvaria
         {
             FormProgramContent form = new FormProgramContent(FormEditMode.Add);
             form.ShowDialog();
+            // The result stays readable after the dialog's window is released.
+            form.Dispose();
 
             if (form.FormResult != FormResult.OK)
             {
@@ -116,6 +118,8 @@ namespace talvaria
             // プログラム
             FormProgramContent form = new FormProgramContent(FormEditMode.Edit, srcData);
             form.ShowDialog();
+            // The result stays readable after the dialog's window is released.
+            form.Dispose();
 
             // Only Update and Delete change the list and raise ListChanged. Cancel and OK leave it
             // untouched.

@@ -99,6 +99,7 @@ namespace talvaria
         {
             FormProgramSchedule dialog = new FormProgramSchedule(FormEditMode.Insert);
             dialog.ShowDialog();
+            dialog.Dispose();
 
             // データ再取得
             grid.SetScheduleData();
@@ -108,6 +109,7 @@ namespace talvaria
         {
             FormTelopSchedule dialog = new FormTelopSchedule(FormEditMode.Insert);
             dialog.ShowDialog();
+            dialog.Dispose();
 
             // データ再取得
             grid.SetScheduleData();
@@ -129,6 +131,7 @@ namespace talvaria
         {
             FormInterruptProgram dialog = new FormInterruptProgram();
             dialog.ShowDialog();
+            dialog.Dispose();
 
             // ツリー更新
             treeView.RefreshTree();
@@ -141,6 +144,7 @@ namespace talvaria
         {
             FormInterruptTelop dialog = new FormInterruptTelop();
             dialog.ShowDialog();
+            dialog.Dispose();
 
             // ツリー更新
             treeView.RefreshTree();
@@ -153,6 +157,7 @@ namespace talvaria
         {
             FormMaintenance dialog = new FormMaintenance();
             dialog.ShowDialog();
+            dialog.Dispose();
 
             // 選択アイテムID保存
             ViewerData viewerData = null;
@@ -224,6 +229,7 @@ namespace talvaria
         {
             FormEmergencyProgram dialog = new FormEmergencyProgram();
             dialog.ShowDialog();
+            dialog.Dispose();
 
             treeView.RefreshTree();
         }
@@ -232,6 +238,7 @@ namespace talvaria
         {
             FormEmergencyStop dialog = new FormEmergencyStop();
             dialog.ShowDialog();
+            dialog.Dispose();
 
             treeView.RefreshTree();
         }

@@ -85,6 +85,8 @@ namespace talvaria
             FormProgramList formProgramList = new FormProgramList(FormListMode.SelectMode);
 
             formProgramList.ShowDialog();
+            // The choice stays readable after the dialog's window is released.
+            formProgramList.Dispose();
             // A cancelled or closed picker leaves the current program and text unchanged.
             if (formProgramList.FormResult != FormResult.OK)
             {

@@ -36,6 +36,7 @@ namespace talvaria
             // measured text height plus the label's own border makes the inside of the banner
             // exactly one line of text tall in the chosen font.
             SizeF aSizeF = mesGraphics.MeasureString(lblTelop.Text, lblTelop.Font);
+            mesGraphics.Dispose();
 
 			this.Height = (int)aSizeF.Height + lblTelop.Height - lblTelop.ClientSize.Height;
 		}

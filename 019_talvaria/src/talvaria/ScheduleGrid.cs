@@ -169,21 +169,34 @@ namespace talvaria
 		/// </summary>
 		public void ClearSchedule()
 		{
+			// Removed labels are released with their tooltips, so reloads do not pile them up.
+			List<Control> removed = new List<Control>();
 			for (int i = 0; i < _programLabelList.Length; i++)
 			{
 				foreach (ProgramLabel label in _programLabelList[i])
 				{
 					this.Controls.Remove(label);
+					toolTip.SetToolTip(label, null);
+					removed.Add(label);
 				}
 
 				foreach (TelopLabel label in _telopLabelList[i])
 				{
 					this.Controls.Remove(label);
+					toolTip.SetToolTip(label, null);
+					removed.Add(label);
 				}
 
 				_programLabelList[i].Clear();
 				_telopLabelList[i].Clear();
 			}
+
+			// A label being dragged or double-clicked raises the reload that ends here, so the
+			// labels are disposed once that event has returned.
+			if (IsHandleCreated)
+				BeginInvoke((MethodInvoker)delegate { removed.ForEach(label => label.Dispose()); });
+			else
+				removed.ForEach(label => label.Dispose());
 		}
 
 		/// <summary>
@@ -434,7 +447,7 @@ namespace talvaria
 					// RightLimit is how far the right edge may travel before it passes the end of
 					// the 24-hour span, given the current scroll.
 					label.RightLimit = (_nOneMinuteColumnWidth * 60) * _nColumns - 1 - (Columns.FirstVisibleScrollableColumn.Value - 1) * 60 + _nHeaderColumnWidth - label.Left;
-					label.Visible = label.Left > 0 && label.Top >= 0;
+					label.Visible = label.Right > _nHeaderColumnWidth && label.Top >= 0;
 					toolTip.SetToolTip(label, label.Text);
 				}
 
@@ -445,7 +458,7 @@ namespace talvaria
 					label.MinWidth = _nOneMinuteColumnWidth * 10;
 					label.LeftLimit = -(label.Left - _nHeaderColumnWidth);
 					label.RightLimit = (_nOneMinuteColumnWidth * 60) * _nColumns - 1 - (Columns.FirstVisibleScrollableColumn.Value - 1) * 60 + _nHeaderColumnWidth - label.Left;
-					label.Visible = label.Left > 0 && label.Top >= 0;
+					label.Visible = label.Right > _nHeaderColumnWidth && label.Top >= 0;
 					toolTip.SetToolTip(label, label.Text);
 				}
 			}
@@ -569,8 +582,8 @@ namespace talvaria
 				return new Rectangle();
 			}
 
-			// Labels scrolled off to the left are pinned at the header edge; set_controls then
-			// uses Left to decide whether they are shown.
+			// Labels scrolled off to the left are pinned at the header edge; one that ends there
+			// has no width left, and set_controls hides it by its Right.
 			if (left < 0)
 			{
 				left = 0;

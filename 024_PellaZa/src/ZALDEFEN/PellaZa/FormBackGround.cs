@@ -50,18 +50,19 @@ namespace ZALDEFEN.PellaZa
             InitializeComponent();
 
             string[] contentKeys = _config.ContentKeys;
-            try
+            IContent content;
+            foreach (string contentKey in contentKeys)
             {
-                IContent content;
-                foreach (string contentKey in contentKeys)
+                // A plugin that fails to load is logged and left out; the others still load.
+                try
                 {
                     content = Contents.GetContent("dll\\contents", contentKey);
                     _hashContent[contentKey] = content;
                 }
-            }
-            catch (Exception ex)
-            {
-                _log.Error(ex.Message);
+                catch (Exception ex)
+                {
+                    _log.Error(ex.Message);
+                }
             }
 
             {
@@ -231,6 +232,7 @@ namespace ZALDEFEN.PellaZa
             }
             catch (Exception ex)
             {
+                _log.Error(ex.Message);
             }
         }
         private void stop_contents(ContentData data)
@@ -261,6 +263,7 @@ namespace ZALDEFEN.PellaZa
             }
             catch (Exception ex)
             {
+                _log.Error(ex.Message);
             }
 
             try
@@ -290,6 +293,7 @@ namespace ZALDEFEN.PellaZa
             }
             catch (Exception ex)
             {
+                _log.Error(ex.Message);
             }
         }
         private void stop_telop(ContentData data)
@@ -305,6 +309,7 @@ namespace ZALDEFEN.PellaZa
             }
             catch (Exception ex)
             {
+                _log.Error(ex.Message);
             }
             // This is outside the try, so the caption is always marked stopped, even if the plugin
             // throws.
@@ -366,10 +371,14 @@ namespace ZALDEFEN.PellaZa
         private void start_schedule()
         {
             // While a reload is in progress, any further request returns at once and is dropped,
-            // not queued. This applies to UDP commands and timer ticks alike.
-            if (_bStartScheduleCount) return;
+            // not queued. This applies to UDP commands and timer ticks alike; the lock makes the
+            // check and the set one step for threads that start together.
+            lock (this)
+            {
+                if (_bStartScheduleCount) return;
 
-            _bStartScheduleCount = true;
+                _bStartScheduleCount = true;
+            }
 
             System.Threading.Thread.Sleep(1000);
             if (_config.Online)
@@ -404,12 +413,16 @@ namespace ZALDEFEN.PellaZa
             ContentData dataTelopNew = _telopScheduler.GetNowData();
 
             // stop_contents(null) returns at once. Otherwise the running item stops only if the
-            // new current entry differs, so an unchanged item plays on through the reload.
-            if ((_playContent == null) || !equal_content(_playContent, dataContentsNew))
-                stop_contents(_playContent);
+            // new current entry differs, so an unchanged item plays on through the reload. The
+            // plugins are stopped on the form's thread, where the schedule events run them.
+            this.Invoke((MethodInvoker)delegate
+            {
+                if ((_playContent == null) || !equal_content(_playContent, dataContentsNew))
+                    stop_contents(_playContent);
 
-            if ((_playTelop == null) || !equal_content(_playTelop, dataTelopNew))
-                stop_telop(_playTelop);
+                if ((_playTelop == null) || !equal_content(_playTelop, dataTelopNew))
+                    stop_telop(_playTelop);
+            });
 
             _contentsScheduler.Start();
             _telopScheduler.Start();
@@ -546,6 +559,8 @@ namespace ZALDEFEN.PellaZa
             foreach (string contentKey in contentKeys)
             {
                 content = (IContent)_hashContent[contentKey];
+                // A key whose plugin did not load has nothing to set up.
+                if (content == null) continue;
 
                 // _display may be null here.
                 settingData = new ContentSettingData(_display);

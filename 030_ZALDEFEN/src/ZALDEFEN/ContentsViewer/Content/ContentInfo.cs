@@ -146,7 +146,11 @@ namespace ZALDEFEN.ContentsViewer.Content
             // Settings are positional: 0 text, 1 font name, 2 font size, 3 back colour, 4 text
             // colour, 5 speed level, 6 position, 7 blink.
             telop.Text = data.Param[0];                 // テロップ文字列
+            // The font made by an earlier Start is disposed once replaced; the first time, the telop
+            // still shows this form's own font, which stays.
+            Font fontOld = telop.Font;
             telop.Font = new Font(data.Param[1], Convert.ToSingle(data.Param[2]));              // フォント名
+            if (fontOld != this.Font) fontOld.Dispose();
             telop.BackColor = ColorTranslator.FromHtml(data.Param[3]);   // 背景色
             telop.ForeColor = ColorTranslator.FromHtml(data.Param[4]);  // 文字色
             // The speed level is 1-based and must be 1 to 10. Any other value indexes outside the
@@ -194,14 +198,15 @@ namespace ZALDEFEN.ContentsViewer.Content
             this.Height = telop.Font.Height + telop.Font.Height * 2 / 3;
 
             // 0 is top, 1 is middle, 2 is bottom. Any other value leaves Top unchanged. For
-            // example, with parent Top 0, Height 1080 and form height 50, middle gives 515.
+            // example, with parent Top 0, Height 1080 and form height 50, middle gives 515, and
+            // with parent Top 100 it gives 615.
             switch (_align)
             {
                 case 0:
                     this.Top = 0;
                     break;
                 case 1:
-                    this.Top = (_parentForm.Top + _parentForm.Height - this.Height) / 2;
+                    this.Top = _parentForm.Top + (_parentForm.Height - this.Height) / 2;
                     break;
                 case 2:
                     this.Top = _parentForm.Top + _parentForm.Height - this.Height;

@@ -145,9 +145,10 @@ namespace ZalraRia.Windows.Forms
             get
             {
                 // This measures the current Text with the current Font.
-                Graphics g = this.CreateGraphics();
-
-                return g.MeasureString(_text, this.Font).ToSize().Height;
+                using (Graphics g = this.CreateGraphics())
+                {
+                    return g.MeasureString(_text, this.Font).ToSize().Height;
+                }
             }
         }
 
@@ -306,10 +307,17 @@ namespace ZalraRia.Windows.Forms
 
                 set_left(pctTelop, this.Width);
 
+                // The measuring graphics and the previous pass's bitmap are released before the
+                // new bitmap is drawn.
+                g.Dispose();
+                Bitmap bmpOld = _bmpTelop;
                 init_paint(pctTelop, out _bmpTelop, out g);
+                if (bmpOld != null) bmpOld.Dispose();
 
-                g.DrawString(_text, this.Font,
-                    new SolidBrush(this.ForeColor), new Point(0, 0));
+                using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                {
+                    g.DrawString(_text, this.Font, brush, new Point(0, 0));
+                }
 
                 end_paint(g);
             }
