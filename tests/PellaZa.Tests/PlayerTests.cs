@@ -100,6 +100,26 @@ public class PlayerTests : IDisposable
     }
 
     [Fact]
+    public void VideoAndWebItemsStartOnTheirPlainInput()
+    {
+        string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dll", "contents");
+        // A video item without parameters starts in the default display mode.
+        Contents.GetContent(dir, "VIDEO").Start(new ContentData(At(0) + ",START,Morning,VIDEO"));
+
+        // A web item whose address is no web URL shows the error page.
+        using (Form parent = new Form())
+        {
+            IContent web = Contents.GetContent(dir, "WEB");
+            ContentSettingData settings = new ContentSettingData();
+            settings.Param["ParentForm"] = parent;
+            settings.Param["ErrorHomepage"] = "error.html";
+            web.Load(settings);
+            web.Start(new ContentData(At(0) + ",START,Morning,WEB,no address,0"));
+            web.Stop();
+        }
+    }
+
+    [Fact]
     public void TheDownloadTakesTheListsAndOnlyTheFilesTheyName()
     {
         File.WriteAllText(Path.Combine(_server, "contents", "up_0001.png"), "picture");
