@@ -549,7 +549,8 @@ public class FormInterruptTelop : FormInterruptBase
         ret = _db.DeletetInterruptTelopScheduleViewer_FromViewer(tsData.ViewerList);
         if (ret == false)
         {
-            // 下位ビューワ物理削除失敗
+            // 下位ビューワ物理削除失敗（登録したテロップは取り消す）
+            _db.DeleteTelopData(tData.ID);
             ShowMessageBox.ErrorMessage(_lang.GetMessage("InterruptTelopViewerDeleteError"));
             return;
         }
@@ -559,7 +560,8 @@ public class FormInterruptTelop : FormInterruptBase
         ret = _db.InsertTelopScheduleData(tsData);
         if (ret == false)
         {
-            // スケジュール登録失敗
+            // スケジュール登録失敗（登録したテロップは取り消す）
+            _db.DeleteTelopData(tData.ID);
             _db.InsertOperationLog(_lang.GetOperation("InterruptTelop"), false);
             ShowMessageBox.ErrorMessage(_lang.GetMessage("TelopScheduleInsertError"));
             return;
