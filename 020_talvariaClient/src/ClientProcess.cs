@@ -198,9 +198,10 @@ public class ClientProcess : TcpCommunication, IDisposable
         foreach (string file in dir)
         {
             FileInfo fsrc = new FileInfo(file);
-            // Log names must start with a date of 10 characters, such as 2024-03-05_x.log; any
-            // other name makes DateTime.Parse throw and ends the session.
-            DateTime writeDate = DateTime.Parse(Path.GetFileNameWithoutExtension(file).Substring(0, 10));
+            // Log names must start with a date of 10 characters, such as 2024-03-05_x.log; a log
+            // with any other name is not sent.
+            DateTime writeDate;
+            if (!DateTime.TryParse(Path.GetFileNameWithoutExtension(file).PadRight(10).Substring(0, 10), out writeDate)) continue;
             // Logs dated on or after the day of the last send are sent again, so logs from that
             // same day are uploaded again with their later lines.
             if (writeDate.Date < lastSentDate.Date) continue;
@@ -224,7 +225,8 @@ public class ClientProcess : TcpCommunication, IDisposable
             // The cut-off is yesterday: logs from yesterday or today are always sent again, and
             // older ones are sent only if no copy was made.
             DateTime writeDate = DateTime.Today.AddDays(-1);
-            DateTime logDate = DateTime.Parse(Path.GetFileNameWithoutExtension(file).Substring(0, 10));
+            DateTime logDate;
+            if (!DateTime.TryParse(Path.GetFileNameWithoutExtension(file).PadRight(10).Substring(0, 10), out logDate)) continue;
 
             if (File.Exists(Path.Combine(dirCommunicationViewer.FullName, fsrc.Name)) && logDate < writeDate) continue;
 
@@ -249,7 +251,8 @@ public class ClientProcess : TcpCommunication, IDisposable
                 FileInfo fdst = new FileInfo(Path.Combine(viewerConst.TempPath, data.ID.ToString() + "." + fsrc.Name));
 
                 DateTime writeDate = DateTime.Today.AddDays(-1);
-                DateTime logDate = DateTime.Parse(Path.GetFileNameWithoutExtension(file).Substring(0, 10));
+                DateTime logDate;
+                if (!DateTime.TryParse(Path.GetFileNameWithoutExtension(file).PadRight(10).Substring(0, 10), out logDate)) continue;
 
                 if (File.Exists(Path.Combine(dir2.FullName, fsrc.Name)) && logDate < writeDate) continue;
 

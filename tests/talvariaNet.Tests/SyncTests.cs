@@ -103,6 +103,8 @@ public class SyncTests
                     client.Use();
                     db.InsertOperationLog("Login", true);
                     Exchange(port);
+                    // A viewer log whose name holds no date is not sent, and the rest still is.
+                    File.WriteAllText(Path.Combine(new ViewerConstant(viewer).CommunicationLogPath, "notes.log"), "");
                     Exchange(port);
                 }
                 finally
