@@ -100,7 +100,7 @@ public class PlayerTests : IDisposable
     }
 
     [Fact]
-    public void VideoAndWebItemsStartOnTheirPlainInput()
+    public void VideoWebAndTelopItemsStartOnTheirPlainInput()
     {
         string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dll", "contents");
         // A video item without parameters starts in the default display mode.
@@ -116,6 +116,18 @@ public class PlayerTests : IDisposable
             web.Load(settings);
             web.Start(new ContentData(At(0) + ",START,Morning,WEB,no address,0"));
             web.Stop();
+
+            // A telop in the middle sits halfway down the player's window, wherever that is.
+            parent.SetBounds(0, 100, 400, 300);
+            IContent telop = Contents.GetContent(dir, "TELOP");
+            ContentSettingData telopSettings = new ContentSettingData();
+            foreach (string name in telop.ParamNames) telopSettings.Param[name] = "1";
+            telopSettings.Param["ParentForm"] = parent;
+            telop.Load(telopSettings);
+            telop.Start(new ContentData(At(0) + ",START,News,TELOP,Hello,Sans,12,#000080,#FFFFFF,1,1,0"));
+            Form banner = (Form)telop;
+            Assert.Equal(100 + (300 - banner.Height) / 2, banner.Top);
+            telop.Stop();
         }
     }
 
