@@ -141,7 +141,7 @@ public class CenterServer
                 {
                     DateTime lastDate = DateTime.Now.AddDays(-1);
                     DateTime shipDate;
-                    if (!try_parse_log_date(file, out shipDate) || shipDate < lastDate)
+                    if (!DateTime.TryParse(Path.GetFileName(file).PadRight(10).Substring(0, 10), out shipDate) || shipDate < lastDate)
                         continue;
 
                     string local_file = Path.Combine(localDir, Path.GetFileName(file));
@@ -159,7 +159,7 @@ public class CenterServer
             {
                 DateTime lastDate = DateTime.Now.AddDays(-1);
                 DateTime shipDate;
-                if (!try_parse_log_date(file, out shipDate) || shipDate < lastDate)
+                if (!DateTime.TryParse(Path.GetFileName(file).PadRight(10).Substring(0, 10), out shipDate) || shipDate < lastDate)
                     continue;
 
                 string local_file = Path.Combine(localDir1, Path.GetFileName(file));
@@ -171,15 +171,5 @@ public class CenterServer
         {
             ProjectLog.Instance.Error(e.ToString());
         }
-    }
-
-    /// <summary>
-    /// The date that starts a log file's name, such as 2024-03-05.log; false when it has none.
-    /// </summary>
-    private static bool try_parse_log_date(string file, out DateTime date)
-    {
-        string name = Path.GetFileName(file);
-        date = DateTime.MinValue;
-        return name.Length >= 10 && DateTime.TryParse(name.Substring(0, 10), out date);
     }
 }
