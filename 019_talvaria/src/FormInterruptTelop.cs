@@ -574,7 +574,7 @@ public class FormInterruptTelop : FormInterruptBase
         _db.InsertOperationLog(_lang.GetOperation("InterruptTelop"));
 
         // *割込みテロップ登録成功
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("InterruptTelopComplete"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("InterruptTelopComplete"));
 
         // *フォームを閉じる
         Close();
@@ -607,7 +607,7 @@ public class FormInterruptTelop : FormInterruptBase
         _db.InsertOperationLog(_lang.GetOperation("InterruptTelopRelease"));
 
         // 割込み解除成功
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("InterruptTelopRelease"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("InterruptTelopRelease"));
     }
 
 }

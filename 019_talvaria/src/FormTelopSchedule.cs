@@ -156,7 +156,7 @@ public partial class FormTelopSchedule : FormSchedule {
 		}
 		//成功
 		_db.InsertOperationLog(_lang.GetOperation("TelopScheduleInsert"), _telopData.TelopData.Name);
-		ShowMessageBox.InfomationMessage(_lang.GetMessage("TelopScheduleInsertComplete"));
+		ShowMessageBox.InformationMessage(_lang.GetMessage("TelopScheduleInsertComplete"));
 		_bDirty = false;
 		Close();
 	}
@@ -184,7 +184,7 @@ public partial class FormTelopSchedule : FormSchedule {
 		}
 		//成功
 		_db.InsertOperationLog(_lang.GetOperation("TelopScheduleUpdate"), _telopData.TelopData.Name);
-		ShowMessageBox.InfomationMessage(_lang.GetMessage("TelopScheduleUpdateComplete"));
+		ShowMessageBox.InformationMessage(_lang.GetMessage("TelopScheduleUpdateComplete"));
 		_bDirty = false;
 		Close();
 	}
@@ -205,7 +205,7 @@ public partial class FormTelopSchedule : FormSchedule {
 		}
 		//成功
 		_db.InsertOperationLog(_lang.GetOperation("TelopScheduleDelete"), _telopData.TelopData.Name);
-		ShowMessageBox.InfomationMessage(_lang.GetMessage("TelopScheduleDeleteComplete"));
+		ShowMessageBox.InformationMessage(_lang.GetMessage("TelopScheduleDeleteComplete"));
 		_bDirty = false;
 		Close();
 	}

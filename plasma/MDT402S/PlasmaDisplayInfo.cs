@@ -26,11 +26,9 @@ namespace ZalraRia.Hardware.Display
 
         #region 메서드
         /// <summary>
-        /// This hides the base Open rather than overriding it, so a caller holding the base type or
-        /// IPlasmaDisplay does not reach this overload. It always applies the fixed 9600-8-N-1
-        /// setting.
+        /// It always applies the fixed 9600-8-N-1 setting.
         /// </summary>
-        new public bool Open(int nPort)
+        public bool Open(int nPort)
         {
             return base.Open(nPort, _portSetting);
         }
@@ -41,15 +39,15 @@ namespace ZalraRia.Hardware.Display
         /// Calls through the interface use the caller's PortSetting as given and bypass the model's
         /// default setting.
         /// </summary>
-        bool IPlasmaDisplay.Open(int g, PortSetting h) { return base.Open(g, h); }
+        bool IPlasmaDisplay.Open(int nPort, PortSetting portSetting) { return base.Open(nPort, portSetting); }
 
         void IPlasmaDisplay.Close() { base.Close(); }
 
-        bool IPlasmaDisplay.Power(bool g) { return base.Power(g); }
+        bool IPlasmaDisplay.Power(bool bPower) { return base.Power(bPower); }
 
-        bool IPlasmaDisplay.Input(EnumInput g) { return base.Input(g); }
+        bool IPlasmaDisplay.Input(EnumInput eInput) { return base.Input(eInput); }
         
-        bool IPlasmaDisplay.Display(EnumDisplay g) { return base.Display(g); }
+        bool IPlasmaDisplay.Display(EnumDisplay eDisplay) { return base.Display(eDisplay); }
 
         string IPlasmaDisplay.Name { get { return base.Name; } }
         #endregion

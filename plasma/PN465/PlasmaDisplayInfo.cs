@@ -80,34 +80,34 @@ namespace ZalraRia.Hardware.Display
 
         #region IPlasma インターフェイス
 
-        bool global::ZalraRia.Hardware.Display.IPlasmaDisplay.Open(int port, ZalraRia.IO.Ports.PortSetting setting)
+        bool IPlasmaDisplay.Open(int port, ZalraRia.IO.Ports.PortSetting setting)
         {
             // Through the interface, callers can supply their own port settings instead of the
             // fixed ones.
             return base.Open(port, setting);
         }
 
-        void global::ZalraRia.Hardware.Display.IPlasmaDisplay.Close()
+        void IPlasmaDisplay.Close()
         {
             base.Close();
         }
 
-        bool global::ZalraRia.Hardware.Display.IPlasmaDisplay.Power(bool bPower)
+        bool IPlasmaDisplay.Power(bool bPower)
         {
             return base.Power(bPower);
         }
 
-        bool global::ZalraRia.Hardware.Display.IPlasmaDisplay.Input(EnumInput eInput)
+        bool IPlasmaDisplay.Input(EnumInput eInput)
         {
             return base.Input(eInput);
         }
 
-        bool global::ZalraRia.Hardware.Display.IPlasmaDisplay.Display(EnumDisplay eDisplay)
+        bool IPlasmaDisplay.Display(EnumDisplay eDisplay)
         {
             return base.Display(eDisplay);
         }
 
-        string global::ZalraRia.Hardware.Display.IPlasmaDisplay.Name
+        string IPlasmaDisplay.Name
         {
             get { return base.Name; }
         }

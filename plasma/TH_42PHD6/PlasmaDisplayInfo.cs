@@ -115,9 +115,9 @@ namespace ZalraRia.Hardware.Display
         /// Reached only through the interface. Unlike Open(int), it uses the caller's port settings
         /// instead of the fixed 9600 baud, no parity, 8 data bits, one stop bit.
         /// </summary>
-        bool IPlasmaDisplay.Open(int nPort, PortSetting objItem)
+        bool IPlasmaDisplay.Open(int nPort, PortSetting portSetting)
         {
-            return base.Open(nPort, objItem);
+            return base.Open(nPort, portSetting);
         }
         void IPlasmaDisplay.Close()
         {

@@ -86,18 +86,15 @@ namespace ZalraRia.Hardware.Display
         /// <returns></returns>
         protected override string get_input_command(EnumInput eInput)
         {
-            // An input value with no case below returns this empty string, so only the command
-            // frame with no command text is sent.
+            // An input value with no case below returns this empty string, so nothing is sent.
             string s = "";
             switch (eInput)
             {
-                // INPUT_TV and INPUT_VIDEO1 hold the same text, so TV and VIDEO1 both send
-                // "IMS:SL1" whichever constant is picked.
                 case EnumInput.TV:
-                    s = INPUT_VIDEO1;
+                    s = INPUT_TV;
                     break;
                 case EnumInput.VIDEO1:
-                    s = INPUT_TV;
+                    s = INPUT_VIDEO1;
                     break;
                 case EnumInput.VIDEO2:
                     s = INPUT_VIDEO2;
@@ -175,9 +172,9 @@ namespace ZalraRia.Hardware.Display
         /// The interface members are implemented explicitly and forward to the base class, so
         /// callers holding an IPlasmaDisplay reach the same code.
         /// </summary>
-        bool IPlasmaDisplay.Open(int nPort, PortSetting portsetting)
+        bool IPlasmaDisplay.Open(int nPort, PortSetting portSetting)
         {
-            return Open(nPort, portsetting);
+            return Open(nPort, portSetting);
         }
         void IPlasmaDisplay.Close()
         {
@@ -189,9 +186,9 @@ namespace ZalraRia.Hardware.Display
             return Power(bPower);
         }
 
-        bool IPlasmaDisplay.Input(EnumInput nInput)
+        bool IPlasmaDisplay.Input(EnumInput eInput)
         {
-            return Input(nInput);
+            return Input(eInput);
         }
 
         bool IPlasmaDisplay.Display(EnumDisplay eDisplay)

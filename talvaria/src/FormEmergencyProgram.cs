@@ -84,7 +84,7 @@ public class FormEmergencyProgram : FormInterruptBase
 
         broadcast(psData.ViewerList);
         _db.InsertOperationLog(_lang.GetOperation("Emergency"));
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("EmergencyComplete"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("EmergencyComplete"));
         check_control_enabled();
     }
 
@@ -99,7 +99,7 @@ public class FormEmergencyProgram : FormInterruptBase
         }
         broadcast(psData.ViewerList);
         _db.InsertOperationLog(_lang.GetOperation("EmergencyRelease"));
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("EmergencyRelease"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("EmergencyRelease"));
         check_control_enabled();
     }
 

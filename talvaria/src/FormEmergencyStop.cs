@@ -70,7 +70,7 @@ public class FormEmergencyStop : FormInterruptBase
         broadcast(psData.ViewerList);
         treeView.RefreshTree();
         _db.InsertOperationLog(_lang.GetOperation("EmergencyStop"));
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("EmergencyStopComplete"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("EmergencyStopComplete"));
     }
 
     private void btnRelease_Click(object sender, EventArgs e)
@@ -85,7 +85,7 @@ public class FormEmergencyStop : FormInterruptBase
         broadcast(viewerList);
         treeView.RefreshTree();
         _db.InsertOperationLog(_lang.GetOperation("EmergencyStopRelease"));
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("EmergencyStopRelease"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("EmergencyStopRelease"));
     }
 
     private void btnClose_Click(object sender, EventArgs e)

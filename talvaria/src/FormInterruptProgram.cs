@@ -93,7 +93,7 @@ public class FormInterruptProgram : FormInterruptBase
 
         broadcast(psData.ViewerList);
         _db.InsertOperationLog(_lang.GetOperation("InterruptProgram"));
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("InterruptProgramComplete"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("InterruptProgramComplete"));
         Close();
     }
 
@@ -109,7 +109,7 @@ public class FormInterruptProgram : FormInterruptBase
         broadcast(viewerList);
         treeView.RefreshTree();
         _db.InsertOperationLog(_lang.GetOperation("InterruptProgramRelease"));
-        ShowMessageBox.InfomationMessage(_lang.GetMessage("InterruptProgramRelease"));
+        ShowMessageBox.InformationMessage(_lang.GetMessage("InterruptProgramRelease"));
     }
 
     private void btnClose_Click(object sender, EventArgs e)

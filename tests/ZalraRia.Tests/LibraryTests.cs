@@ -133,19 +133,19 @@ public class LibraryTests
         string dir = Path.Combine(RepoRoot(), "bin", "PellaZa", "dll", "plasma");
         foreach (string name in new[] { "MDT402S", "PN465", "TH_42PHD6_LANNENIX", "NONE", "TH_42PHD6" })
         {
-            IPlasmaDisplay display = PlasmaDisplay.GetPlasumaDisplay(dir, name);
+            IPlasmaDisplay display = PlasmaDisplay.GetPlasmaDisplay(dir, name);
             Assert.NotNull(display);
             Assert.Equal(name, display.Name);
         }
-        Assert.Null(PlasmaDisplay.GetPlasumaDisplay(dir, "UNKNOWN"));
-        Assert.Null(PlasmaDisplay.GetPlasumaDisplay(dir, ""));
+        Assert.Null(PlasmaDisplay.GetPlasmaDisplay(dir, "UNKNOWN"));
+        Assert.Null(PlasmaDisplay.GetPlasmaDisplay(dir, ""));
 
-        IPlasmaDisplay none = PlasmaDisplay.GetPlasumaDisplay(dir, "NONE");
+        IPlasmaDisplay none = PlasmaDisplay.GetPlasmaDisplay(dir, "NONE");
         Assert.True(none.Open(1) && none.Power(true) && none.Input(EnumInput.PC));
         // A display whose port did not open reports each command as failed.
         foreach (string name in new[] { "MDT402S", "PN465", "TH_42PHD6" })
         {
-            IPlasmaDisplay display = PlasmaDisplay.GetPlasumaDisplay(dir, name);
+            IPlasmaDisplay display = PlasmaDisplay.GetPlasmaDisplay(dir, name);
             Assert.False(display.Open(99, new ZalraRia.IO.Ports.PortSetting(9600)));
             Assert.False(display.Power(true));
         }

@@ -233,7 +233,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ClientGroupInsert" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ClientGroupInsertComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ClientGroupInsertComplete" ) ) ;
 			// The selected node is read before the add so that it is expanded afterwards. If no
 			// node is selected, Expand throws.
 			var addNode = this.treeView.SelectedNode ;
@@ -258,7 +258,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ClientInsert" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ClientInsertComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ClientInsertComplete" ) ) ;
 			var addNode = this.treeView.SelectedNode ;
 			this.treeView.AddClient ( addNode , client ) ;
 			addNode.Expand () ;
@@ -279,7 +279,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "GroupInsert" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "GroupInsertComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "GroupInsertComplete" ) ) ;
 			var addNode = this.treeView.SelectedNode ;
 			this.treeView.AddGroup ( addNode , group ) ;
 			addNode.Expand () ;
@@ -304,7 +304,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ViewerInsert" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ViewerInsertComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ViewerInsertComplete" ) ) ;
 			var addNode = this.treeView.SelectedNode ;
 			this.treeView.AddViewer ( addNode , viewer ) ;
 			addNode.Expand () ;
@@ -330,7 +330,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ClientGroupUpdate" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ClientGroupUpdateComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ClientGroupUpdateComplete" ) ) ;
 
 			this.treeView.EditClientGroup ( this.treeView.SelectedNode , clientGroup ) ;
 			// The cached field is reassigned only after the database and the tree have taken the
@@ -357,7 +357,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ClientUpdate" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ClientUpdateComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ClientUpdateComplete" ) ) ;
 
 			this.treeView.EditClient ( this.treeView.SelectedNode , client ) ;
 			this._clientData = ( ClientData ) client.Clone () ;
@@ -378,7 +378,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "GroupUpdate" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "GroupUpdateComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "GroupUpdateComplete" ) ) ;
 
 			this.treeView.EditGroup ( this.treeView.SelectedNode , group ) ;
 			this._groupData = ( GroupData ) group.Clone () ;
@@ -404,7 +404,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ViewerUpdate" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ViewerUpdateComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ViewerUpdateComplete" ) ) ;
 
 			this.treeView.EditViewer ( this.treeView.SelectedNode , viewer ) ;
 			this._viewerData = ( ViewerData ) viewer.Clone () ;
@@ -433,7 +433,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ClientGroupDelete" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ClientGroupDeleteComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ClientGroupDeleteComplete" ) ) ;
 
 			this.delete_node () ;
 		}
@@ -460,7 +460,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ClientDelete" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ClientDeleteComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ClientDeleteComplete" ) ) ;
 
 			this.delete_node () ;
 		}
@@ -484,7 +484,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "GroupDelete" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "GroupDeleteComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "GroupDeleteComplete" ) ) ;
 
 			this.delete_node () ;
 		}
@@ -508,7 +508,7 @@ namespace talvaria
 				return ;
 			}
 			this._db.InsertOperationLog ( this._lang.GetOperation ( "ViewerDelete" ) ) ;
-			ShowMessageBox.InfomationMessage ( this._lang.GetMessage ( "ViewerDeleteComplete" ) ) ;
+			ShowMessageBox.InformationMessage ( this._lang.GetMessage ( "ViewerDeleteComplete" ) ) ;
 
 			this.delete_node () ;
 		}

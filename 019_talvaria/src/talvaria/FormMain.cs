@@ -219,7 +219,7 @@ namespace talvaria
             toolStripButtonBroadcast.Enabled = true;
 
             // 全受信機に送りました。
-            ShowMessageBox.InfomationMessage(_lang.GetMessage("BroadcastComplete"));
+            ShowMessageBox.InformationMessage(_lang.GetMessage("BroadcastComplete"));
 
             // 操作ログ登録
             _db.InsertOperationLog(_lang.GetOperation("Broadcast"));

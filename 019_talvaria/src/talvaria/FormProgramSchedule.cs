@@ -124,7 +124,7 @@ namespace talvaria
             }
 
             _db.InsertOperationLog(_lang.GetOperation("ProgramScheduleInsert"), _programData.ProgramData.Name);
-            ShowMessageBox.InfomationMessage(_lang.GetMessage("ProgramScheduleInsertComplete"));
+            ShowMessageBox.InformationMessage(_lang.GetMessage("ProgramScheduleInsertComplete"));
             // Cleared only after a successful save, so closing does not treat the form as having
             // unsaved changes.
             _bDirty = false;
@@ -149,7 +149,7 @@ namespace talvaria
                 return;
             }
 
-            ShowMessageBox.InfomationMessage(_lang.GetMessage("ProgramScheduleUpdateComplete"));
+            ShowMessageBox.InformationMessage(_lang.GetMessage("ProgramScheduleUpdateComplete"));
             _bDirty = false;
             this.Close();
         }
@@ -163,7 +163,7 @@ namespace talvaria
                 return;
             }
 
-            ShowMessageBox.InfomationMessage(_lang.GetMessage("ProgramScheduleDeleteComplete"));
+            ShowMessageBox.InformationMessage(_lang.GetMessage("ProgramScheduleDeleteComplete"));
             _bDirty = false;
             this.Close();
         }

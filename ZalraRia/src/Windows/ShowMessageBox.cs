@@ -12,7 +12,7 @@ namespace ZalraRia.Windows
         {
             return MessageBox.Show(sData, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
-        public static DialogResult InfomationMessage(string sData)
+        public static DialogResult InformationMessage(string sData)
         {
             return MessageBox.Show(sData, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

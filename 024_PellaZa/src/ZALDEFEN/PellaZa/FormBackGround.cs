@@ -82,7 +82,7 @@ namespace ZALDEFEN.PellaZa
 
             try
             {
-                _display = ZalraRia.Hardware.Display.PlasmaDisplay.GetPlasumaDisplay("dll\\plasma", _config.DisplayModel);
+                _display = ZalraRia.Hardware.Display.PlasmaDisplay.GetPlasmaDisplay("dll\\plasma", _config.DisplayModel);
                 if (_display != null)
                 {
                     _display.Open(_config.DisplayPort);

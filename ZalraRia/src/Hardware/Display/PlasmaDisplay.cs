@@ -4,7 +4,7 @@ namespace ZalraRia.Hardware.Display
 {
 	public class PlasmaDisplay
 	{
-		public static IPlasmaDisplay GetPlasumaDisplay(string sDirectory, string sPlasmaName)
+		public static IPlasmaDisplay GetPlasmaDisplay(string sDirectory, string sPlasmaName)
 		{
 			IPlasmaDisplay[] plasmaDisplayList = Plugin<IPlasmaDisplay>.GetPlugins(sDirectory, "ZalraRia.Hardware.Display.PlasmaDisplayInfo");
 			foreach (IPlasmaDisplay testPlasmaDisplay in plasmaDisplayList)

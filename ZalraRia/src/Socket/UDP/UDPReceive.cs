@@ -51,7 +51,7 @@ namespace ZalraRia.Socket.UDP
         #region 内部変数
 
         System.Net.Sockets.UdpClient _UDP;
-        private Thread m_thredReceive;	// 受信用のスレッド
+        private Thread _threadReceive;	// 受信用のスレッド
         int _nPort;
 
         #endregion
@@ -84,9 +84,9 @@ namespace ZalraRia.Socket.UDP
             {
                 _UDP = new System.Net.Sockets.UdpClient(_nPort);
             }
-            m_thredReceive = new Thread(new ThreadStart(Receive));
-            m_thredReceive.Name = "UDP Receive";
-            m_thredReceive.Start();
+            _threadReceive = new Thread(new ThreadStart(Receive));
+            _threadReceive.Name = "UDP Receive";
+            _threadReceive.Start();
         }
 
         /// <summary>
@@ -94,12 +94,12 @@ namespace ZalraRia.Socket.UDP
         /// </summary>
         public void Close()
         {
-            if (m_thredReceive == null)
+            if (_threadReceive == null)
             {
                 return;
             } 
-            m_thredReceive.Abort();
-            m_thredReceive = null;
+            _threadReceive.Abort();
+            _threadReceive = null;
             _UDP.Close();
         }
 
@@ -109,7 +109,7 @@ namespace ZalraRia.Socket.UDP
         /// <returns>受信中ならtrue</returns>
         public bool IsOpen()
         {
-            return m_thredReceive != null;
+            return _threadReceive != null;
         }
 
         #region 内部メソッド

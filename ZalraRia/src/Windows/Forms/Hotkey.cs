@@ -39,13 +39,13 @@ namespace ZalraRia.Windows.Forms
         #region メンバ変数
         #region コントロール
         // 現在のホットキー検出用フォーム
-        private HotkeyMessageReceveForm _frmHotkey = new HotkeyMessageReceveForm();
+        private HotkeyMessageReceiveForm _frmHotkey = new HotkeyMessageReceiveForm();
 
         #region ホットキー検出
         /// <summary>
         /// ウィンドウプロシージャにメッセージを配送するフォーム
         /// </summary>
-        private class HotkeyMessageReceveForm : Form
+        private class HotkeyMessageReceiveForm : Form
         {
             /// <summary>
             /// This is the message value the system sends when a registered hotkey is pressed.
@@ -57,7 +57,7 @@ namespace ZalraRia.Windows.Forms
             /// 登録済のホットキーを設定
             /// </summary>
             /// <param name="nHotkey">ホットキー識別番号</param>
-            public void AddHotey(int nHotkey)
+            public void AddHotkey(int nHotkey)
             {
                 // Called only after RegisterHotKey succeeds, so the list mirrors this window's
                 // active registrations.
@@ -68,7 +68,7 @@ namespace ZalraRia.Windows.Forms
             /// 登録済のホットキーを削除
             /// </summary>
             /// <param name="nHotkey">ホットキー識別番号</param>
-            public void RemoveHotey(int nHotkey)
+            public void RemoveHotkey(int nHotkey)
             {
                 // ArrayList.Remove removes only the first matching entry and does nothing if the
                 // identifier is absent.
@@ -224,7 +224,7 @@ namespace ZalraRia.Windows.Forms
             // recorded only then, so a failed registration never raises HotkeyEnter.
             if (nRet != 0)
             {
-                _frmHotkey.AddHotey(nHotkey);
+                _frmHotkey.AddHotkey(nHotkey);
             }
 
             // The raw API result is returned: 0 on failure, nonzero on success.
@@ -244,7 +244,7 @@ namespace ZalraRia.Windows.Forms
             // reported.
             if (nRet != 0)
             {
-                _frmHotkey.RemoveHotey(nHotkey);
+                _frmHotkey.RemoveHotkey(nHotkey);
             }
 
             return nRet;
