@@ -546,7 +546,7 @@ public class FormInterruptTelop : FormInterruptBase
         }
 
         // *下位ビューワ物理削除
-        ret = _db.DeletetInterruptTelopScheduleViewer_FromViewer(tsData.ViewerList);
+        ret = _db.DeleteInterruptTelopScheduleViewer_FromViewer(tsData.ViewerList);
         if (ret == false)
         {
             // 下位ビューワ物理削除失敗（登録したテロップは取り消す）
@@ -588,7 +588,7 @@ public class FormInterruptTelop : FormInterruptBase
         viewerList = treeView.GetCheckViewer();
 
         // 割込みテロップデータ割り込み解除
-        bool ret = _db.DeletetInterruptTelopScheduleViewer_FromViewer(viewerList);
+        bool ret = _db.DeleteInterruptTelopScheduleViewer_FromViewer(viewerList);
         if (ret == false)
         {
             _db.InsertOperationLog(_lang.GetOperation("InterruptTelopRelease"), false);

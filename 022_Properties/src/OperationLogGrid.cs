@@ -62,11 +62,11 @@ public class OperationLogGrid : ProjectGrid<OperationLogData>
 
         // Fixed 24-hour, zero-padded format, always 19 characters. "/" is replaced by the current
         // culture's date separator.
-        this[nRow, 0].Value = operationLogData.OparationDateTime.ToString("yyyy/MM/dd HH:mm:ss");
+        this[nRow, 0].Value = operationLogData.OperationDateTime.ToString("yyyy/MM/dd HH:mm:ss");
         this[nRow, 1].Value = operationLogData.ClientName;
         this[nRow, 2].Value = operationLogData.UserName;
-        this[nRow, 3].Value = operationLogData.Oparation;
+        this[nRow, 3].Value = operationLogData.Operation;
         // Only a result of 1 counts as success. Every other value shows the Fail text.
-        this[nRow, 4].Value = operationLogData.OparationResult == 1 ? _lang.GetOperation("Success") : _lang.GetOperation("Fail");
+        this[nRow, 4].Value = operationLogData.OperationResult == 1 ? _lang.GetOperation("Success") : _lang.GetOperation("Fail");
     }
 }

@@ -60,7 +60,7 @@ public class FormEmergencyStop : FormInterruptBase
         psData.ViewerList = treeView.GetCheckViewer();
         psData.ProgramID = programData.ID;
 
-        if (!_db.DeletetStopProgramScheduleViewer_FromViewer(psData.ViewerList) || !_db.InsertProgramScheduleData(psData))
+        if (!_db.DeleteStopProgramScheduleViewer_FromViewer(psData.ViewerList) || !_db.InsertProgramScheduleData(psData))
         {
             _db.InsertOperationLog(_lang.GetOperation("EmergencyStop"), false);
             ShowMessageBox.ErrorMessage(_lang.GetMessage("ProgramScheduleInsertError"));
@@ -76,7 +76,7 @@ public class FormEmergencyStop : FormInterruptBase
     private void btnRelease_Click(object sender, EventArgs e)
     {
         List<ViewerData> viewerList = treeView.GetCheckViewer();
-        if (!_db.DeletetStopProgramScheduleViewer_FromViewer(viewerList))
+        if (!_db.DeleteStopProgramScheduleViewer_FromViewer(viewerList))
         {
             _db.InsertOperationLog(_lang.GetOperation("EmergencyStopRelease"), false);
             ShowMessageBox.ErrorMessage(_lang.GetMessage("ProgramScheduleDeleteError"));

@@ -78,7 +78,7 @@ public class FormInterruptProgram : FormInterruptBase
             ShowMessageBox.ErrorMessage(_lang.GetMessage("ProgramInsertError"));
             return;
         }
-        if (!_db.DeletetInterruptProgramScheduleViewer_FromViewer(psData.ViewerList))
+        if (!_db.DeleteInterruptProgramScheduleViewer_FromViewer(psData.ViewerList))
         {
             ShowMessageBox.ErrorMessage(_lang.GetMessage("InterruptProgramViewerDeleteError"));
             return;
@@ -100,7 +100,7 @@ public class FormInterruptProgram : FormInterruptBase
     private void btnRelease_Click(object sender, EventArgs e)
     {
         List<ViewerData> viewerList = treeView.GetCheckViewer();
-        if (!_db.DeletetInterruptProgramScheduleViewer_FromViewer(viewerList))
+        if (!_db.DeleteInterruptProgramScheduleViewer_FromViewer(viewerList))
         {
             _db.InsertOperationLog(_lang.GetOperation("InterruptProgramRelease"), false);
             ShowMessageBox.ErrorMessage(_lang.GetMessage("InterruptProgramViewerDeleteError"));

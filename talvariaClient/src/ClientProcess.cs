@@ -240,10 +240,10 @@ public class ClientProcess : TcpCommunication, IDisposable
         {
             ViewerConstant viewerConst = new ViewerConstant(data);
 
-            string[] dir1 = Directory.GetFiles(viewerConst.CommunicationLogPath);
-            DirectoryInfo dir2 = new DirectoryInfo(Path.Combine(_db.RootPath, @"log/communication/viewer/" + data.Name));
-            dir2.Create();
-            foreach (string file in dir1)
+            string[] viewerLogFiles = Directory.GetFiles(viewerConst.CommunicationLogPath);
+            DirectoryInfo dirViewerLog = new DirectoryInfo(Path.Combine(_db.RootPath, @"log/communication/viewer/" + data.Name));
+            dirViewerLog.Create();
+            foreach (string file in viewerLogFiles)
             {
                 FileInfo fsrc = new FileInfo(file);
                 // A temp copy with the viewer ID in front keeps the same log name from different
@@ -254,7 +254,7 @@ public class ClientProcess : TcpCommunication, IDisposable
                 DateTime logDate;
                 if (!DateTime.TryParse(Path.GetFileNameWithoutExtension(file).PadRight(10).Substring(0, 10), out logDate)) continue;
 
-                if (File.Exists(Path.Combine(dir2.FullName, fsrc.Name)) && logDate < writeDate) continue;
+                if (File.Exists(Path.Combine(dirViewerLog.FullName, fsrc.Name)) && logDate < writeDate) continue;
 
                 // A copy is sent instead of the source, so the live log is not read while the
                 // viewer may be writing it.
@@ -262,7 +262,7 @@ public class ClientProcess : TcpCommunication, IDisposable
                 base.send_file(fdst, "send_viewer_communicationlog_file");
 
                 fdst.Delete();
-                fsrc.CopyTo(Path.Combine(dir2.FullName, fsrc.Name), true);
+                fsrc.CopyTo(Path.Combine(dirViewerLog.FullName, fsrc.Name), true);
             }
         }
     }

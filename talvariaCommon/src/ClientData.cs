@@ -40,7 +40,7 @@ public class ClientData : ICloneable
     /// <summary>
     /// クローンを作成する
     /// </summary>
-    public new object Clone()
+    public object Clone()
     {
         return this.MemberwiseClone();
     }

@@ -38,7 +38,7 @@ public class ClientGroupData : ICloneable
     /// <summary>
     /// クローンを作成する
     /// </summary>
-    public new object Clone()
+    public object Clone()
     {
         return this.MemberwiseClone();
     }

@@ -121,8 +121,8 @@ public class ClientTreeView : TreeView
         this.Sort();
         this.ExpandAll();
 
-        delete_past_interruput();
-        emphasize_interruput();
+        delete_past_interrupt();
+        emphasize_interrupt();
         _timer.Start();
     }
 
@@ -215,7 +215,7 @@ public class ClientTreeView : TreeView
 
     public void RefreshTree()
     {
-        emphasize_interruput();
+        emphasize_interrupt();
     }
 
     private void _timer_Tick(object sender, EventArgs e)
@@ -261,8 +261,8 @@ public class ClientTreeView : TreeView
 
         // Past interrupt schedules are deleted before the icons are recomputed, so expired
         // interrupts do not leave their icon on a viewer.
-        delete_past_interruput();
-        emphasize_interruput();
+        delete_past_interrupt();
+        emphasize_interrupt();
     }
 
     private void check_client_alive()
@@ -279,13 +279,13 @@ public class ClientTreeView : TreeView
         }
     }
 
-    private void delete_past_interruput()
+    private void delete_past_interrupt()
     {
         _db.DeletePastInterruptProgramSchedule();
         _db.DeletePastInterruptTelopSchedule();
     }
 
-    private void emphasize_interruput()
+    private void emphasize_interrupt()
     {
         List<ProgramScheduleData> pList = _db.GetInterruptProgramScheduleList();
         List<TelopScheduleData> tList = _db.GetInterruptTelopScheduleList();

@@ -40,7 +40,7 @@ public class GroupData : ICloneable
     /// <summary>
     /// クローンを作成する
     /// </summary>
-    public new object Clone()
+    public object Clone()
     {
         return this.MemberwiseClone();
     }

@@ -59,11 +59,11 @@ public class OperationLogData
     public string ClientName;
     public long UserID;
     public string UserName;
-    public string Oparation;
-    public string OparationDetail;
-    public DateTime OparationDateTime;
+    public string Operation;
+    public string OperationDetail;
+    public DateTime OperationDateTime;
     /// <summary>1 = 成功</summary>
-    public int OparationResult;
+    public int OperationResult;
 
     public OperationLogData()
     {
@@ -75,9 +75,9 @@ public class OperationLogData
         ClientName = UTIL.ToString(data["client_name"]);
         UserID = UTIL.ToLong(data["user_id"]);
         UserName = UTIL.ToString(data["user_name"]);
-        Oparation = UTIL.ToString(data["operation"]);
-        OparationDetail = UTIL.ToString(data["operation_detail"]);
-        OparationDateTime = UTIL.ToDateTime(data["operation_datetime"]);
-        OparationResult = UTIL.ToInt(data["operation_result"]);
+        Operation = UTIL.ToString(data["operation"]);
+        OperationDetail = UTIL.ToString(data["operation_detail"]);
+        OperationDateTime = UTIL.ToDateTime(data["operation_datetime"]);
+        OperationResult = UTIL.ToInt(data["operation_result"]);
     }
 }

@@ -55,7 +55,7 @@ public class ProgramData : ICloneable, ISerializable
     /// <summary>
     /// クローンを作成する
     /// </summary>
-    public new object Clone()
+    public object Clone()
     {
         return this.MemberwiseClone();
     }

@@ -19,8 +19,8 @@ public class ProjectBroadcastLog : Log
     /// </summary>
     private ProjectBroadcastLog()
     {
-        ClientConstant _ClientConstant = new ClientConstant(_db.ClientID);
-        string strDirPath = _ClientConstant.BroadcastLogPath;
+        ClientConstant clientConstant = new ClientConstant(_db.ClientID);
+        string strDirPath = clientConstant.BroadcastLogPath;
         System.IO.Directory.CreateDirectory(strDirPath);
         base.DirPath = strDirPath;
     }

@@ -187,14 +187,14 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
         ExecuteSql(sql.Sql);
     }
 
-    public bool DeletetInterruptProgramScheduleViewer_FromViewer(List<ViewerData> viewerList)
+    public bool DeleteInterruptProgramScheduleViewer_FromViewer(List<ViewerData> viewerList)
     {
         bool result = false;
 
         try
         {
             Transaction();
-            deletet_interrupt_program_schedule_viewer_from_viewer(viewerList);
+            delete_interrupt_program_schedule_viewer_from_viewer(viewerList);
             Commit();
             result = true;
         }
@@ -207,15 +207,15 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
         return result;
     }
 
-    private void deletet_interrupt_program_schedule_viewer_from_viewer(ViewerData viewerData)
+    private void delete_interrupt_program_schedule_viewer_from_viewer(ViewerData viewerData)
     {
         List<ViewerData> list = new List<ViewerData>();
         list.Add(viewerData);
 
-        deletet_interrupt_program_schedule_viewer_from_viewer(list);
+        delete_interrupt_program_schedule_viewer_from_viewer(list);
     }
 
-    private void deletet_interrupt_program_schedule_viewer_from_viewer(List<ViewerData> viewerList)
+    private void delete_interrupt_program_schedule_viewer_from_viewer(List<ViewerData> viewerList)
     {
         List<ProgramScheduleData> filterList = GetInterruptProgramScheduleList();
 
@@ -239,7 +239,7 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
         }
     }
 
-    public bool DeletetStopProgramScheduleViewer_FromViewer(List<ViewerData> viewerList)
+    public bool DeleteStopProgramScheduleViewer_FromViewer(List<ViewerData> viewerList)
     {
         bool result = false;
 
@@ -280,14 +280,14 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
         return result;
     }
 
-    public bool DeletetInterruptTelopScheduleViewer_FromViewer(List<ViewerData> viewerList)
+    public bool DeleteInterruptTelopScheduleViewer_FromViewer(List<ViewerData> viewerList)
     {
         bool result = false;
 
         try
         {
             Transaction();
-            deletet_interrupt_telop_schedule_viewer_from_viewer(viewerList);
+            delete_interrupt_telop_schedule_viewer_from_viewer(viewerList);
             Commit();
             result = true;
         }
@@ -300,15 +300,15 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
         return result;
     }
 
-    private void deletet_interrupt_telop_schedule_viewer_from_viewer(ViewerData viewerData)
+    private void delete_interrupt_telop_schedule_viewer_from_viewer(ViewerData viewerData)
     {
         List<ViewerData> list = new List<ViewerData>();
         list.Add(viewerData);
 
-        deletet_interrupt_telop_schedule_viewer_from_viewer(list);
+        delete_interrupt_telop_schedule_viewer_from_viewer(list);
     }
 
-    private void deletet_interrupt_telop_schedule_viewer_from_viewer(List<ViewerData> viewerList)
+    private void delete_interrupt_telop_schedule_viewer_from_viewer(List<ViewerData> viewerList)
     {
         List<TelopScheduleData> filterList = GetInterruptTelopScheduleList();
 
@@ -607,8 +607,8 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
         // スケジュールのビューワー情報を削除する
         delete_program_schedule_viewer(viewerData);
         delete_telop_schedule_viewer(viewerData);
-        deletet_interrupt_program_schedule_viewer_from_viewer(viewerData);
-        deletet_interrupt_telop_schedule_viewer_from_viewer(viewerData);
+        delete_interrupt_program_schedule_viewer_from_viewer(viewerData);
+        delete_interrupt_telop_schedule_viewer_from_viewer(viewerData);
 
         // ビューワー情報を削除する
         {
@@ -2492,18 +2492,18 @@ public class ProjectDatabase : DatabaseUtil<NpgsqlConnection, NpgsqlCommand, IDa
         opLog.ClientName = this.GetClientData(this.ClientID).Name;
         opLog.UserID = LoginUserData.Instance.UserID;
         opLog.UserName = LoginUserData.Instance.UserName;
-        opLog.Oparation = operationLog;
-        opLog.OparationDetail = operationLog;
-        opLog.OparationDateTime = DateTime.Now;
+        opLog.Operation = operationLog;
+        opLog.OperationDetail = operationLog;
+        opLog.OperationDateTime = DateTime.Now;
 
         SqlInsert sql = new SqlInsert("D_OPERATIONLOG");
         sql.SetValue("client_id", opLog.ClientID);
         sql.SetValue("client_name", opLog.ClientName);
         sql.SetValue("user_id", opLog.UserID);
         sql.SetValue("user_name", opLog.UserName);
-        sql.SetValue("operation", opLog.Oparation);
-        sql.SetValue("operation_detail", opLog.OparationDetail);
-        sql.SetValue("operation_datetime", opLog.OparationDateTime);
+        sql.SetValue("operation", opLog.Operation);
+        sql.SetValue("operation_detail", opLog.OperationDetail);
+        sql.SetValue("operation_datetime", opLog.OperationDateTime);
         sql.SetValue("operation_result", success ? 1 : 0);
         ExecuteSql(sql.Sql);
 

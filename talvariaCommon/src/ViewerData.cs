@@ -41,7 +41,7 @@ public class ViewerData : ICloneable
     /// <summary>
     /// クローンを作成する
     /// </summary>
-    public new object Clone()
+    public object Clone()
     {
         return this.MemberwiseClone();
     }

@@ -87,14 +87,14 @@ public class CenterServer
         log.Info("Listen End");
     }
 
-    private void communication_client(object tcpClient)
+    private void communication_client(object client)
     {
-        TcpClient tcpClient1 = (TcpClient) tcpClient;
+        TcpClient tcpClient = (TcpClient) client;
         Debug.WriteLine("[サーバ] 通信開始");
 
         try
         {
-            using (CenterServerProcess process = new CenterServerProcess(tcpClient1))
+            using (CenterServerProcess process = new CenterServerProcess(tcpClient))
                 process.Communication();
         }
         catch (Exception e)
@@ -125,23 +125,23 @@ public class CenterServer
             {
                 ViewerConstant viewer_constant = new ViewerConstant(viewer);
 
-                string[] file_list1 = Directory.GetFiles(viewer_constant.PlayLogPath);
-                foreach (string file in file_list1)
+                string[] playLogFiles = Directory.GetFiles(viewer_constant.PlayLogPath);
+                foreach (string file in playLogFiles)
                 {
                     FileInfo fileInfo = new FileInfo(file);
                     db.ImportPlayLog(fileInfo.FullName, db.ClientID, viewer.ID);
                     fileInfo.Delete();
                 }
 
-                string[] file_list2 = Directory.GetFiles(viewer_constant.CommunicationLogPath);
+                string[] communicationLogFiles = Directory.GetFiles(viewer_constant.CommunicationLogPath);
                 string localDir = Path.Combine(db.RootPath, "log/communication/viewer/" + db.GetClientData(db.ClientID).Name + "/" + viewer.Name);
                 Directory.CreateDirectory(localDir);
 
-                foreach (string file in file_list2)
+                foreach (string file in communicationLogFiles)
                 {
                     DateTime lastDate = DateTime.Now.AddDays(-1);
-                    DateTime shipDate;
-                    if (!DateTime.TryParse(Path.GetFileName(file).PadRight(10).Substring(0, 10), out shipDate) || shipDate < lastDate)
+                    DateTime logDate;
+                    if (!DateTime.TryParse(Path.GetFileName(file).PadRight(10).Substring(0, 10), out logDate) || logDate < lastDate)
                         continue;
 
                     string local_file = Path.Combine(localDir, Path.GetFileName(file));
@@ -150,19 +150,19 @@ public class CenterServer
             }
 
             ClientConstant clientConstant = new ClientConstant(db.ClientID);
-            string[] file_list3 = Directory.GetFiles(clientConstant.BroadcastLogPath);
+            string[] broadcastLogFiles = Directory.GetFiles(clientConstant.BroadcastLogPath);
 
-            string localDir1 = Path.Combine(db.RootPath, "log/communication/viewer/" + db.GetClientData(db.ClientID).Name);
-            Directory.CreateDirectory(localDir1);
+            string clientLocalDir = Path.Combine(db.RootPath, "log/communication/viewer/" + db.GetClientData(db.ClientID).Name);
+            Directory.CreateDirectory(clientLocalDir);
 
-            foreach (string file in file_list3)
+            foreach (string file in broadcastLogFiles)
             {
                 DateTime lastDate = DateTime.Now.AddDays(-1);
-                DateTime shipDate;
-                if (!DateTime.TryParse(Path.GetFileName(file).PadRight(10).Substring(0, 10), out shipDate) || shipDate < lastDate)
+                DateTime logDate;
+                if (!DateTime.TryParse(Path.GetFileName(file).PadRight(10).Substring(0, 10), out logDate) || logDate < lastDate)
                     continue;
 
-                string local_file = Path.Combine(localDir1, Path.GetFileName(file));
+                string local_file = Path.Combine(clientLocalDir, Path.GetFileName(file));
                 File.Copy(file, local_file, overwrite: true);
             }
             }

@@ -29,7 +29,7 @@ public class CenterServerProcess : TcpCommunication, IDisposable
     {
         var log = ProjectCommunicationLog.Instance;
         log.Info("Communication Start " + base._toName);
-        string str;
+        string contentsFile;
         while (base.connected)
         {
             CommandArg commandArg = base.receive_command();
@@ -37,14 +37,14 @@ public class CenterServerProcess : TcpCommunication, IDisposable
             switch (commandArg.Command)
             {
                 case "connection":
-                    long num = UTIL.ToLong(commandArg.Param[0]);
+                    long clientId = UTIL.ToLong(commandArg.Param[0]);
                     lock (this._db)
-                        this._clientData = this._db.GetClientData(num);
+                        this._clientData = this._db.GetClientData(clientId);
 
                     if (this._clientData == null)
                         throw new NullReferenceException();
 
-                    this._clientConstant = new ClientConstant(num);
+                    this._clientConstant = new ClientConstant(clientId);
                     this._clientConstant.SetAliveFlag();
 
                     base.send_command(new CommandArg("CONNECTION", new string[1] { "OK" }));
@@ -62,19 +62,19 @@ public class CenterServerProcess : TcpCommunication, IDisposable
                     this.send_contents_file_list(this._clientConstant.BroadcastPath, "send_contents_file_list");
                     break;
                 case "get_contents_file":
-                    str = combine_path(this._db.ContentsPath, commandArg.Param[0]);
+                    contentsFile = combine_path(this._db.ContentsPath, commandArg.Param[0]);
 
                     try
                     {
-                        base.send_file(new FileInfo(str), "send_contents_file");
+                        base.send_file(new FileInfo(contentsFile), "send_contents_file");
                     }
                     catch (Exception ex)
                     {
-                        log.Error("Send Failure " + this._fromName + " >>> " + this._toName + " " + UTIL.QT(Path.GetFileName(str)) + " " + ex.Message);
+                        log.Error("Send Failure " + this._fromName + " >>> " + this._toName + " " + UTIL.QT(Path.GetFileName(contentsFile)) + " " + ex.Message);
                         throw ex;
                     }
 
-                    log.Info("Send Success " + this._fromName + " >>> " + this._toName + " " + UTIL.QT(Path.GetFileName(str)));
+                    log.Info("Send Success " + this._fromName + " >>> " + this._toName + " " + UTIL.QT(Path.GetFileName(contentsFile)));
                     break;
                 case "get_broadcast_file_list":
                     this.send_broadcast_file_list(this._clientConstant.BroadcastPath, "send_broadcast_file_list");
@@ -92,36 +92,36 @@ public class CenterServerProcess : TcpCommunication, IDisposable
                     base.send_file(new FileInfo(combine_path(this._clientConstant.InterruptPath, commandArg.Param[0])), "send_interrupt_broadcast_file");
                     break;
                 case "send_playlog_file":
-                    string receiveFile1 = combine_path(this._clientConstant.PlayLogPath, commandArg.Param[0]);
-                    base.receive_file(receiveFile1, Convert.ToInt64(commandArg.Param[1]));
-                    long viewerId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(receiveFile1)));
+                    string playLogFile = combine_path(this._clientConstant.PlayLogPath, commandArg.Param[0]);
+                    base.receive_file(playLogFile, Convert.ToInt64(commandArg.Param[1]));
+                    long viewerId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(playLogFile)));
                     lock (this._db)
-                        this._db.ImportPlayLog(receiveFile1, this._clientData.ID, viewerId);
+                        this._db.ImportPlayLog(playLogFile, this._clientData.ID, viewerId);
 
                     break;
                 case "send_server_communicationlog_file":
-                    string receiveFile2 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
-                    base.receive_file(receiveFile2, Convert.ToInt64(commandArg.Param[1]));
-                    this.recv_server_communicationlog_file(receiveFile2);
+                    string serverCommunicationLogFile = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(serverCommunicationLogFile, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_server_communicationlog_file(serverCommunicationLogFile);
                     break;
                 case "send_viewer_communicationlog_file":
-                    string receiveFile3 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
-                    base.receive_file(receiveFile3, Convert.ToInt64(commandArg.Param[1]));
-                    this.recv_viewer_communicationlog_file(receiveFile3);
+                    string viewerCommunicationLogFile = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(viewerCommunicationLogFile, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_viewer_communicationlog_file(viewerCommunicationLogFile);
                     break;
                 case "send_broadcastlog_file":
-                    string receiveFile4 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
-                    base.receive_file(receiveFile4, Convert.ToInt64(commandArg.Param[1]));
-                    this.recv_broadcastlog_file(receiveFile4);
+                    string broadcastLogFile = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(broadcastLogFile, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_broadcastlog_file(broadcastLogFile);
                     break;
                 case "send_operationlog_file":
-                    string receiveFile5 = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
-                    base.receive_file(receiveFile5, Convert.ToInt64(commandArg.Param[1]));
-                    this.recv_operationlog_file(receiveFile5);
+                    string operationLogFile = combine_path(this._clientConstant.CommunicationTemporaryPath, commandArg.Param[0]);
+                    base.receive_file(operationLogFile, Convert.ToInt64(commandArg.Param[1]));
+                    this.recv_operationlog_file(operationLogFile);
                     break;
                 case "send_sql_file":
-                    string receiveFile6 = combine_path(this._clientConstant.ClientUpdate, commandArg.Param[0]);
-                    base.receive_file(receiveFile6, Convert.ToInt64(commandArg.Param[1]));
+                    string sqlFile = combine_path(this._clientConstant.ClientUpdate, commandArg.Param[0]);
+                    base.receive_file(sqlFile, Convert.ToInt64(commandArg.Param[1]));
                     break;
                 case "get_viewer_state_list":
                     this.send_viewer_state_list(this._clientConstant.InterruptPath, "send_viewer_state_list");
@@ -159,9 +159,9 @@ public class CenterServerProcess : TcpCommunication, IDisposable
     private void send_contents_file_list(string directoryPath, string command)
     {
         DirectoryInfo directoryInfo = new DirectoryInfo(directoryPath);
-        FileInfo fileInfo1 = new FileInfo(Path.Combine(directoryInfo.FullName, "file.list"));
+        FileInfo fileListInfo = new FileInfo(Path.Combine(directoryInfo.FullName, "file.list"));
         var stringList = new List<string>();
-        using (StreamReader streamReader = fileInfo1.OpenText())
+        using (StreamReader streamReader = fileListInfo.OpenText())
         {
             while (!streamReader.EndOfStream)
                 stringList.Add(streamReader.ReadLine());
@@ -205,21 +205,21 @@ public class CenterServerProcess : TcpCommunication, IDisposable
 
     private void recv_viewer_communicationlog_file(string receiveFile)
     {
-        long clientId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(receiveFile)));
+        long viewerId = Convert.ToInt64(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(receiveFile)));
         ViewerData data = null;
         lock (this._db)
-            data = this._db.GetViewerData(clientId);
+            data = this._db.GetViewerData(viewerId);
 
         string path = Path.Combine(this._db.RootPath, "log/communication/viewer");
         string dir = Path.Combine(path, this._clientData.Name);
-        string str1 = Path.Combine(dir, data.Name);
-        Directory.CreateDirectory(str1);
+        string viewerDir = Path.Combine(dir, data.Name);
+        Directory.CreateDirectory(viewerDir);
 
         string fileName = Path.GetFileName(receiveFile);
         int index = fileName.IndexOf(".") + 1;
-        string str2 = fileName.Substring(index);
+        string logName = fileName.Substring(index);
 
-        File.Copy(receiveFile, Path.Combine(str1, str2), true);
+        File.Copy(receiveFile, Path.Combine(viewerDir, logName), true);
         
         UTIL.FileDelete(receiveFile);
     }

@@ -9,8 +9,8 @@ class Program
         if (UTIL.IsPrevInstance())
             return;
 
-        ProjectLog obj = ProjectLog.Instance;
-        obj.File = "center_server_" + DateTime.Today.ToString("yyyy-MM-dd") + ".log";
+        ProjectLog log = ProjectLog.Instance;
+        log.File = "center_server_" + DateTime.Today.ToString("yyyy-MM-dd") + ".log";
 
         using (ServerService serverService = new ServerService())
         {

@@ -19,25 +19,25 @@ public class ServerService : IDisposable
     /// </summary>
     public void OnStart()
     {
-        ProjectLog obj = ProjectLog.Instance;
+        ProjectLog log = ProjectLog.Instance;
 
         ProjectDatabase db = ProjectDatabase.Instance;
-        string connStr = this._ini.GetString("DATABASE", "ConnectionString");
+        string connectionString = this._ini.GetString("DATABASE", "ConnectionString");
         try
         {
-            db.Connect(connStr);
+            db.Connect(connectionString);
         }
         catch (Exception e)
         {
-            obj.Error(e.Message);
+            log.Error(e.Message);
             throw;
         }
 
         System.Threading.Thread.Sleep(120000);
         
         SystemEvents.SessionEnding += new SessionEndingEventHandler(SystemEvents_SessionEnding);
-        int port_num = this._ini.GetInt("CENTER_SERVER", "PortNo", 53010);
-        this._centerServer.ListenStart(port_num);
+        int portNo = this._ini.GetInt("CENTER_SERVER", "PortNo", 53010);
+        this._centerServer.ListenStart(portNo);
     }
 
     public void OnStop()

@@ -147,10 +147,10 @@ public class DatabaseTests : IDisposable
         LoginUserData.Instance.UserName = "admin";
         _db.InsertOperationLog("Login", true);
         OperationLogData log = _db.GetOperationLog(1, DateTime.Today, DateTime.Today).Single();
-        Assert.Equal("Login", log.Oparation);
+        Assert.Equal("Login", log.Operation);
         Assert.Equal("CENTER", log.ClientName);
         Assert.Equal("admin", log.UserName);
-        Assert.Equal(1, log.OparationResult);
+        Assert.Equal(1, log.OperationResult);
         Assert.Empty(_db.GetOperationLog(1, DateTime.Today.AddDays(-3), DateTime.Today.AddDays(-2)));
     }
 
