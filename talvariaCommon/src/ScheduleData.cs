@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using ZalraRia.Utility;
-using ZalraRia.IO.Csv;
 
 public abstract class ScheduleData : System.ICloneable
 {
