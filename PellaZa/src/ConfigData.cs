@@ -163,7 +163,7 @@ public class ConfigData : IniAccess {
     {
         get
         {
-            // Same per-machine layout; CommucationLog writes here, so its constructor touches the
+            // Same per-machine layout; CommunicationLog writes here, so its constructor touches the
             // server share.
             string ipaddr = GetString("System", "IPAddress", "");
             if (ipaddr == "")

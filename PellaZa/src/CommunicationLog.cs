@@ -3,12 +3,12 @@ using System.Text;
 using System.IO;
 using ZalraRia.IO;
 
-public class CommucationLog : Log {
-    public static CommucationLog Instance
+public class CommunicationLog : Log {
+    public static CommunicationLog Instance
     {
         get { return _instance; }
     }
-    private CommucationLog()
+    private CommunicationLog()
     {
         ConfigData conf = ConfigData.Instance;
         DirPath = conf.ServerCommunicationLogDirectory.FullName;
@@ -52,5 +52,5 @@ public class CommucationLog : Log {
     /// Declared after Instance but still initialised before first access, as static field
     /// initialisers run on type load.
     /// </summary>
-    private static CommucationLog _instance = new CommucationLog();
+    private static CommunicationLog _instance = new CommunicationLog();
 }

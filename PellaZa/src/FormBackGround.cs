@@ -430,7 +430,7 @@ namespace ZALDEFEN.PellaZa
         }
         private bool download()
         {
-            CommucationLog log = CommucationLog.Instance;
+            CommunicationLog log = CommunicationLog.Instance;
 
             log.Info("FileCopy Start");
 
