@@ -118,7 +118,7 @@ namespace ZALDEFEN.ContentsViewer.Content
 			if (!this.Visible)
 				return;
 			if (this.InvokeRequired) {
-                this.Invoke(new HideParentFormDelegate(this.hide_form));
+                this.Invoke(new HideFormDelegate(this.hide_form));
 				return;
 			}
 			this.Hide();
@@ -135,7 +135,7 @@ namespace ZALDEFEN.ContentsViewer.Content
 
         protected void hide_parent_form() {
             if (this.InvokeRequired) {
-                this.Invoke(new ContentBaseForm.HideFormDelegate(this.hide_parent_form));
+                this.Invoke(new ContentBaseForm.HideParentFormDelegate(this.hide_parent_form));
                 return;
             }
             _parentForm.Hide();

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using ZalraRia.IO;
 using ZalraRia.Utility;
-using ZalraRia.Hardware.Display.PDS10Q4;
 
 /// <summary>
 /// Settings read from &lt;process name&gt;.ini next to the executable; every getter rereads the

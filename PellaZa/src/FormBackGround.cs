@@ -37,7 +37,7 @@ namespace ZALDEFEN.PellaZa
         private ContentData _playTelop = null;
 
         private ZalraRia.Socket.UDP.UDPReceive _udpReceive = null;
-        private bool _bStartScheduleCount = false;
+        private bool _bStartingSchedule = false;
 
         private string _sTelop = "TELOP";
         private string _startLog = "";
@@ -66,11 +66,11 @@ namespace ZALDEFEN.PellaZa
             }
 
             {
-                IContent telop1 = Contents.GetContent("dll\\contents", "TELOP");
+                IContent telop = Contents.GetContent("dll\\contents", _sTelop);
                 // The caption plugin goes into _hashContent under "TELOP", not into _hashTelop.
                 // start_telop, stop_telop and load_telop all look it up there, so caption schedule
                 // lines must carry that key.
-                _hashContent[_sTelop] = telop1;
+                _hashContent[_sTelop] = telop;
             }
 
             _contentsScheduler = new ProjectScheduler(_config.ScheduleListPath);
@@ -287,8 +287,8 @@ namespace ZALDEFEN.PellaZa
             {
                 string log = "TELOP   START " + data.Name;
                 _log.Info(log);
-                IContent telop1 = (IContent)_hashContent[data.ContentKey];
-                telop1.Start(data);
+                IContent telop = (IContent)_hashContent[data.ContentKey];
+                telop.Start(data);
                 _playTelop = data;
             }
             catch (Exception ex)
@@ -304,8 +304,8 @@ namespace ZALDEFEN.PellaZa
             {
                 string log = "TELOP   END   " + data.Name;
                 _log.Info(log);
-                IContent telop1 = (IContent)_hashContent[data.ContentKey];
-                telop1.Stop();
+                IContent telop = (IContent)_hashContent[data.ContentKey];
+                telop.Stop();
             }
             catch (Exception ex)
             {
@@ -375,9 +375,9 @@ namespace ZALDEFEN.PellaZa
             // check and the set one step for threads that start together.
             lock (this)
             {
-                if (_bStartScheduleCount) return;
+                if (_bStartingSchedule) return;
 
-                _bStartScheduleCount = true;
+                _bStartingSchedule = true;
             }
 
             System.Threading.Thread.Sleep(1000);
@@ -388,10 +388,9 @@ namespace ZALDEFEN.PellaZa
                 // local lists stay as they were.
                 for (int k = 0; k < 5; k++)
                 {
-                    bool b;
                     try
                     {
-                        b = this.download();
+                        this.download();
                     }
                     catch
                     {
@@ -426,7 +425,7 @@ namespace ZALDEFEN.PellaZa
 
             _contentsScheduler.Start();
             _telopScheduler.Start();
-            _bStartScheduleCount = false;
+            _bStartingSchedule = false;
         }
         private bool download()
         {
@@ -523,7 +522,7 @@ namespace ZALDEFEN.PellaZa
                 }
             }
 
-            // contents.txt, telop.txt
+            // schedule.list, telop.list
             download_file(new FileInfo(_config.ScheduleListPath), fileScheduleServer);
             download_file(new FileInfo(_config.TelopListPath), fileTelopServer);
 

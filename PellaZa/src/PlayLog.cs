@@ -1,5 +1,4 @@
 using System;
-using zalraria.clFramework.functions.file;
 using ZalraRia.IO;
 using System.IO;
 

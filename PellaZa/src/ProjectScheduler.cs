@@ -198,7 +198,6 @@ public class ProjectScheduler {
     /// 次に実行される予約の配列番号を取得する。
     /// </summary>
     private int get_next_schedule_index() {
-        DateTime dt = DateTime.Now;
         int retIdx = -1;
         for (int i = 0; i < _schedule.Count; ++i) {
             if (!_schedule[i].Finish) {

@@ -2,5 +2,3 @@
 namespace ZalraRia.Navi { internal class NamespaceAnchor { } }
 namespace ZalraRia.Data { internal class NamespaceAnchor { } }
 namespace ZalraRia.Windows.Forms.Data { internal class NamespaceAnchor { } }
-namespace ZalraRia.Hardware.Display.PDS10Q4 { internal class NamespaceAnchor { } }
-namespace zalraria.clFramework.functions.file { internal class NamespaceAnchor { } }

@@ -138,7 +138,7 @@ namespace ZALDEFEN.ContentsViewer.Content
 		{
 			// Param[0] is resolved against the directory taken in Load, so Load must run before
 			// Start; an absolute path replaces that directory.
-			string sFilename		= System.IO.Path.Combine(_dirContents.FullName, data.Param[0]);
+			string sFilename		= System.IO.Path.Combine(_dirContents.FullName, data.Param[idxContentFile]);
 			// Lower-casing lets ".MPG" and ".Mpeg" reach the MPEG case below.
 			string sExtName			= System.IO.Path.GetExtension(sFilename).ToLower();
 			AxWMPLib.AxWindowsMediaPlayer player;
@@ -207,13 +207,13 @@ namespace ZALDEFEN.ContentsViewer.Content
 		public string[] GetFileNames( ContentData data )
 		{
 			string[] s	= new string[1];
-			s[0]		= data.Param[0];
+			s[0]		= data.Param[idxContentFile];
 			return s;
 		}
 		public string GetDataName( ContentData data )
 		{
 			// Param[1] holds the display name and Param[0] the file name.
-			return data.Param[1];
+			return data.Param[idxRealFileName];
 		}
 
 		#endregion

@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 
-using ZALDEFEN.ContentsViewer.Content.Content;
-
 namespace ZALDEFEN.ContentsViewer.Content
 {
     public partial class ContentInfo : ContentBaseForm, IContent

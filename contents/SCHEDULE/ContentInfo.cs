@@ -1,6 +1,5 @@
 using System;
 using ZalraRia.Hardware.Display;
-using ZALDEFEN.ContentsViewer.Content.Content;
 
 namespace ZALDEFEN.ContentsViewer.Content
 {
@@ -69,8 +68,8 @@ namespace ZALDEFEN.ContentsViewer.Content
     /// <param name="data">コンテンツパラメーター</param>
     public void Start(ContentData data)
     {
-      // _display is not set anywhere shown; when it is null, Start does nothing and the display
-      // keeps its current state.
+      // _display is null when no display plug-in was loaded; then Start does nothing and the
+      // display keeps its current state.
       if (_display != null)
       {
         // Power is sent before Input. Any exception from either call is swallowed, so a failed

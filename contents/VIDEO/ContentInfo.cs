@@ -42,7 +42,7 @@ namespace ZALDEFEN.ContentsViewer.Content
             // FromString turns into NORMAL.
             string arg = data.Param.Length > 0 ? data.Param[0] : "";
 
-            var portrait = ZalraRia.Hardware.Display.ConvertToDisplay.FromString(arg);
+            var eDisplay = ZalraRia.Hardware.Display.ConvertToDisplay.FromString(arg);
 
             try
             {
@@ -50,7 +50,7 @@ namespace ZALDEFEN.ContentsViewer.Content
                 // is on.
                 _display.Power(true);
                 _display.Input(ZalraRia.Hardware.Display.EnumInput.DVD);
-                _display.Display(portrait);
+                _display.Display(eDisplay);
             }
             catch (Exception ex)
             {

@@ -7,8 +7,6 @@ using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using ZalraRia.Hardware.Display;
-using ZALDEFEN.ContentsViewer.Content.Content.ContentBase;
-using ZALDEFEN.ContentsViewer.Content.Content.ContentData;
 
 #endregion
 
