@@ -185,9 +185,9 @@ public class ContentsGrid : ProjectGrid<ContentData>
         this[nRow, _nColumnDateTime].Value = content.PlayDateTime.ToString("HH:mm:ss");
         this[nRow, _nColumnKind].Value = Content.ContentKindToString(content.ContentKindID);
 
-        CustomEvents clickEvenPreview = new CustomEvents();
+        CustomEvents clickEventPreview = new CustomEvents();
 
-        clickEvenPreview.Click += clickEvent_Click;
-        this[nRow, _nColumnMainPreview].AddController(clickEvenPreview);
+        clickEventPreview.Click += clickEvent_Click;
+        this[nRow, _nColumnMainPreview].AddController(clickEventPreview);
     }
 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using ZalraRia;
 using ZalraRia.Windows;
 using ZalraRia.Windows.Forms;
-using ZalraRia.Navi;
 
 /// <summary>
 /// 割込み設定フォーム

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using talvariaCommon;
 using ZalraRia.Windows;
 using System.Collections.Generic;
 using System.IO;

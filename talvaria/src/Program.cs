@@ -9,7 +9,6 @@ using ZalraRia.Database;
 using ZalraRia.Utility;
 using ZalraRia.Windows;
 using ZalraRia.Windows.Forms;
-using ZalraRia.Windows.Forms.Data;
 using ZalraRia.Windows.Forms.Controls;
 using Npgsql;
 

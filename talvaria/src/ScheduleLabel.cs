@@ -39,9 +39,9 @@ public class ScheduleLabel : Label
 		set_text(ScheduleData);
 
 		// Resizing is enabled only for the current client's own entries that are not OverDay.
-		bool threadFrag = ScheduleData.ClientID==_db.ClientID && !ScheduleData.OverDay;
+		bool resize = ScheduleData.ClientID==_db.ClientID && !ScheduleData.OverDay;
 
-		_resizer = new Resizer(this, threadFrag);
+		_resizer = new Resizer(this, resize);
 
 		_resizer.Resized += new Resizer.ResizerResizeEventHandler(_resizer_Resized);
 		_resizer.Resizing += new Resizer.ResizerResizeEventHandler(_resizer_Resizing);

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ZalraRia.Utility;
 using ZalraRia.Windows.Forms;
-using ZalraRia.Data;
 
 using System.Drawing;
 

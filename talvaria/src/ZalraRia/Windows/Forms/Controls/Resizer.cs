@@ -112,7 +112,7 @@ namespace ZalraRia.Windows.Forms.Controls
 			Resizing( this, new ResizerResizeEventArgs( firstRectangle, moveRectangle ) );
 		}
 
-		protected void OnResised( Rectangle firstRectangle, Rectangle moveRectangle )
+		protected void OnResized( Rectangle firstRectangle, Rectangle moveRectangle )
 		{
 			if( Resized == null ) return;
 
@@ -199,7 +199,7 @@ namespace ZalraRia.Windows.Forms.Controls
 			{
 				Rectangle r = get_move_rectangle( e );
 
-				OnResised( _firstRectangle, r );
+				OnResized( _firstRectangle, r );
 			}
 
 			_bChange = false;

@@ -1,1 +1,0 @@
-namespace talvariaCommon { internal class NamespaceAnchor { } }
